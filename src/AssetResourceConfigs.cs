@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Rendering;
+
+namespace NORDEVEX {
+    [CreateAssetMenu(menuName = "Database/SharedComponentAssetManifest")]
+    public class SharedComponentAssetManifest : ScriptableObject {
+        public List<SharedComponentAssetMapping> list;
+    }
+
+    [System.Serializable]
+    public class SharedComponentAssetMapping {
+        public EnemyID enemyID;
+        public List<SharedComponentAsset> assets;
+    }
+
+    [System.Serializable]
+    public class SharedComponentAsset {
+        public Mesh mesh;
+        public Material material;
+        public ShadowCastingMode castShadows;
+        public bool receiveShadows;
+    }
+}

@@ -1,0 +1,10 @@
+using NORDEVEX;
+using UnityEngine;
+
+namespace NORDEVEX {
+    /// <summary>
+    /// Component with no members.
+    /// </summary>
+    public class BreakableLink : MonoBehaviour {
+    }
+}

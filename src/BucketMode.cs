@@ -1,0 +1,9 @@
+namespace NORDEVEX
+{
+    //Prop Pull Dust Settings
+    public enum BucketMode
+    {
+        Default,
+        NoDrain
+    }
+}

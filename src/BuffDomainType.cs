@@ -1,0 +1,9 @@
+namespace NORDEVEX
+{
+    public enum BuffDomainType
+    {
+        Health,
+        Speed,
+        Damage
+    }
+}

@@ -1,0 +1,8 @@
+namespace NORDEVEX
+{
+    public enum BuildTarget
+    {
+        Main,
+        Demo
+    }
+}

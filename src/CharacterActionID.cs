@@ -1,0 +1,8 @@
+namespace NORDEVEX
+{
+    public enum CharacterActionID
+    {
+        None = 0,
+        Dash = 1
+    }
+}

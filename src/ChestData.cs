@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace NORDEVEX
+{
+    [System.Serializable]
+    public struct ChestData
+    {
+        public GameObject chestCollider;
+        public bool hadDistorted;
+    }
+}

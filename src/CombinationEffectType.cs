@@ -1,0 +1,8 @@
+namespace NORDEVEX
+{
+    public enum CombinationEffectType
+    {
+        EffectTarget = 0,
+        EffectSelf = 1,
+    }
+}

@@ -1,0 +1,9 @@
+namespace NORDEVEX
+{
+    public struct CompactTieredDamage
+    {
+        public float strengthScale;
+        public float magicScale;
+        public float dexterityScale;
+    }
+}

@@ -1,0 +1,9 @@
+namespace NORDEVEX
+{
+    public enum ControlState
+    {
+        Mouse,
+        Gamepad,
+        Keyboard
+    }
+}

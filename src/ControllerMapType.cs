@@ -1,0 +1,10 @@
+namespace NORDEVEX
+{
+    public enum ControllerMapType
+    {
+        None,
+        Keyboard,
+        Xbox,
+        Playstation
+    }
+}

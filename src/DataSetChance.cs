@@ -1,0 +1,11 @@
+using System;
+
+namespace NORDEVEX
+{
+    [Serializable]
+    public struct DataSetChance
+    {
+        public int setID;
+        public int chance;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace NORDEVEX
+{
+    [Serializable]
+    public struct DifficultyCharacterData
+    {
+        public CharacterID characterID;
+        public DifficultyID maxDifficulty;
+    }
+}

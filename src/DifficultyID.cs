@@ -1,0 +1,16 @@
+namespace NORDEVEX
+{
+    public enum DifficultyID
+    {
+        Tier0 = 0,
+        Tier1 = 1,
+        Tier2 = 2,
+        Tier3 = 3,
+        Tier4 = 4,
+        Tier5 = 5,
+        Tier6 = 6,
+        Tier7 = 7,
+        Tier8 = 8,
+        Tier9 = 9
+    }
+}

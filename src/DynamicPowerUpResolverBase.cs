@@ -1,0 +1,9 @@
+namespace NORDEVEX
+{ 
+   public struct DynamicPowerUpResolverBase
+    {
+        public DynamicPowerUpResolver dynamicPowerUpResolver;
+        public InstancedItem sourceInstancedItem;
+        public InstancedItem affectedInstancedItem;
+    }
+}

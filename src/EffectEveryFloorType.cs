@@ -1,0 +1,8 @@
+namespace NORDEVEX
+{
+    public enum EffectEveryFloorType
+    {
+        None = 0,
+        MarkedEnemy = 1
+    }
+}

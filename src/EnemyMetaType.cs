@@ -1,0 +1,10 @@
+namespace NORDEVEX
+{
+    public enum EnemyMetaType
+    {
+        Melee,
+        Projectile,
+        Dash,
+        Special
+    }
+}

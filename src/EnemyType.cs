@@ -1,0 +1,13 @@
+namespace NORDEVEX
+{
+    public enum EnemyType
+    {
+        Monster,
+        Animal,
+        Brute,
+        Flying,
+        Spectral,
+        Magic,
+        Divine,
+    }
+}

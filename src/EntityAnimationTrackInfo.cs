@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace NORDEVEX
+{
+    [System.Serializable]
+    public struct EntityAnimationTrackInfo
+    {
+        public EntityPropID propID;
+        public List<AnimationTrackInfo> tracks;
+    }
+}

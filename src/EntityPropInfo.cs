@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace NORDEVEX
+{
+    [System.Serializable]
+    public struct EntityPropInfo
+    {
+        public EntityPropID propID;
+        public GameObject prefab;
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace NORDEVEX
+{
+    [System.Serializable]
+    public struct ExpTable
+    {
+        public List<ExpGemData> expGemDatas;
+    }
+}

@@ -1,0 +1,7 @@
+namespace NORDEVEX
+{
+    public enum FeatureID
+    {
+        ExtraTemporarySlot = 0
+    }
+}

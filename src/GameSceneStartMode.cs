@@ -1,0 +1,9 @@
+namespace NORDEVEX
+{
+    public enum GameSceneStartMode
+    {
+        MainMenu,
+        StartArea,
+        Gameplay,
+    }
+}

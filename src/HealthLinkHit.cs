@@ -1,0 +1,8 @@
+namespace NORDEVEX
+{
+    public struct HealthLinkHit
+    {
+        public int linkID;
+        public float damage;
+    }
+}

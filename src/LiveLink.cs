@@ -1,0 +1,11 @@
+using NORDEVEX;
+using UnityEngine;
+
+namespace NORDEVEX {
+    /// <summary>
+    /// Component carrying only a name.
+    /// </summary>
+    public class LiveLink : MonoBehaviour {
+        public string linkName;
+    }
+}

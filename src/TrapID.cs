@@ -1,0 +1,12 @@
+using Unity.Entities;
+
+namespace NORDEVEX
+{
+    /// <summary>
+    /// Byte-backed; Spikes is also the default value.
+    /// </summary>
+    public enum TrapID : byte
+    {
+        Spikes = 0,
+    }
+}

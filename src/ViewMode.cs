@@ -1,0 +1,12 @@
+namespace NORDEVEX
+{
+	/// <summary>
+	/// Default is zero, the unset value.
+	/// </summary>
+	public enum ViewMode
+	{
+		Default,
+		Inventory,
+		ArmoryRoom,
+	}
+}
