@@ -189,7 +189,7 @@ namespace NORDEVEX
             {
                 var op = reference.LoadAssetAsync<GameObject>();
                 loadedReferences[reference] = op;
-                op.Completed += HandleOnCompleted;
+                op.CompletedTypeless += HandleOnCompleted;
             }
         }
 

@@ -2,6 +2,7 @@ namespace NORDEVEX
 {
     public enum BuffDomainType
     {
+        None = -1,
         Health,
         Speed,
         Damage

@@ -31,7 +31,7 @@ namespace NORDEVEX
             list.Find(x => x.propID == propID).prefab;
 
         /// <summary>
-        /// Linear search returning the first pickup entry of that type, or null if none matches.
+        /// Linear search returning the first pickup entry of that type, or the default if none matches.
         /// </summary>
         public BreakablePropID GetBreakableEntityTypeData(BreakableEntityType breakableEntityType)
         {
@@ -43,7 +43,7 @@ namespace NORDEVEX
                 }
             }
 
-            return null;
+            return default;
         }
     }
 }

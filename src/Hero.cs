@@ -495,7 +495,7 @@ namespace NORDEVEX
                     _characterActor.ShakeSingle(ShakeType.Normal);
                 }
 
-                if(falldownSfx != GameSoundID.NONE)
+                if(falldownSfx != GameSoundID.none)
                 {
                     _soundPlayer.PlaySFXSound(falldownSfx);
                 }

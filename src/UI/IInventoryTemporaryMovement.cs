@@ -12,7 +12,7 @@ namespace NORDEVEX.UI
         /// <summary>
         /// Takes the position list explicitly instead of reading it from the inventory.
         /// </summary>
-        public void MoveToIndex(int index, System.Collections.Generic.List<NORDEVEX.Map.PositionShop3DData> list);
+        public void MoveToIndex(int index, System.Collections.Generic.List<NORDEVEX.PositionShop3DData> list);
         public void MovePreviousIndex();
         public void MoveUp();
         public void MoveDown();

@@ -1,0 +1,312 @@
+// Stand-in for UnityEngine.AnimationCurve, Keyframe, Gradient, GradientColorKey, GradientAlphaKey and GradientMode (Unity engine), written for this build; not Unity's code.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public struct Keyframe
+    {
+        [SerializeField] private float m_Time;
+        [SerializeField] private float m_Value;
+        [SerializeField] private float m_InSlope;
+        [SerializeField] private float m_OutSlope;
+
+        public Keyframe(float time, float value)
+        {
+            m_Time = time;
+            m_Value = value;
+            m_InSlope = 0f;
+            m_OutSlope = 0f;
+        }
+
+        public Keyframe(float time, float value, float inTangent, float outTangent)
+        {
+            m_Time = time;
+            m_Value = value;
+            m_InSlope = inTangent;
+            m_OutSlope = outTangent;
+        }
+
+        public float time { get => m_Time; set => m_Time = value; }
+        public float value { get => m_Value; set => m_Value = value; }
+        public float inTangent { get => m_InSlope; set => m_InSlope = value; }
+        public float outTangent { get => m_OutSlope; set => m_OutSlope = value; }
+    }
+
+    public class AnimationCurve
+    {
+        [SerializeField] private List<Keyframe> m_Curve = new List<Keyframe>();
+
+        public AnimationCurve()
+        {
+        }
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            SetKeys(keys);
+        }
+
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            if (timeStart == timeEnd)
+            {
+                return new AnimationCurve(new Keyframe(timeStart, valueStart));
+            }
+            float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
+        }
+
+        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            if (timeStart == timeEnd)
+            {
+                return new AnimationCurve(new Keyframe(timeStart, valueStart));
+            }
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
+        }
+
+        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, value, 0f, 0f), new Keyframe(timeEnd, value, 0f, 0f));
+        }
+
+        // A copy: edit the array and assign it back to change the curve.
+        public Keyframe[] keys
+        {
+            get => m_Curve.ToArray();
+            set => SetKeys(value);
+        }
+
+        public int length => m_Curve.Count;
+
+        public Keyframe this[int index] => m_Curve[index];
+
+        private void SetKeys(Keyframe[] keys)
+        {
+            m_Curve.Clear();
+            if (keys != null)
+            {
+                // OrderBy is stable, so keys sharing a time keep their order.
+                m_Curve.AddRange(keys.OrderBy(k => k.time));
+            }
+        }
+
+        // Returns the new key's index, or -1 when a key already sits at that time.
+        public int AddKey(Keyframe key)
+        {
+            for (int i = 0; i < m_Curve.Count; i++)
+            {
+                if (m_Curve[i].time == key.time)
+                {
+                    return -1;
+                }
+            }
+            int index = 0;
+            while (index < m_Curve.Count && m_Curve[index].time < key.time)
+            {
+                index++;
+            }
+            m_Curve.Insert(index, key);
+            return index;
+        }
+
+        // The new key gets a smooth tangent: the slope between its neighbours.
+        public int AddKey(float time, float value)
+        {
+            int index = AddKey(new Keyframe(time, value));
+            if (index < 0)
+            {
+                return index;
+            }
+            Keyframe prev = index > 0 ? m_Curve[index - 1] : m_Curve[index];
+            Keyframe next = index < m_Curve.Count - 1 ? m_Curve[index + 1] : m_Curve[index];
+            float slope = next.time != prev.time ? (next.value - prev.value) / (next.time - prev.time) : 0f;
+            m_Curve[index] = new Keyframe(time, value, slope, slope);
+            return index;
+        }
+
+        public int MoveKey(int index, Keyframe key)
+        {
+            m_Curve.RemoveAt(index);
+            int newIndex = AddKey(key);
+            return newIndex;
+        }
+
+        public void RemoveKey(int index)
+        {
+            m_Curve.RemoveAt(index);
+        }
+
+        // Cubic Hermite between the two keys around time, using the out tangent of the left key and
+        // the in tangent of the right key; before the first and after the last key the end value holds.
+        public float Evaluate(float time)
+        {
+            int count = m_Curve.Count;
+            if (count == 0)
+            {
+                return 0f;
+            }
+            if (time <= m_Curve[0].time)
+            {
+                return m_Curve[0].value;
+            }
+            if (time >= m_Curve[count - 1].time)
+            {
+                return m_Curve[count - 1].value;
+            }
+            int i = 0;
+            while (i < count - 2 && time >= m_Curve[i + 1].time)
+            {
+                i++;
+            }
+            Keyframe k0 = m_Curve[i];
+            Keyframe k1 = m_Curve[i + 1];
+            float dt = k1.time - k0.time;
+            if (dt <= 0f)
+            {
+                return k1.value;
+            }
+            if (float.IsInfinity(k0.outTangent) || float.IsInfinity(k1.inTangent))
+            {
+                // A stepped (constant) key holds its value until the next one.
+                return k0.value;
+            }
+            float s = (time - k0.time) / dt;
+            float s2 = s * s;
+            float s3 = s2 * s;
+            float h00 = 2f * s3 - 3f * s2 + 1f;
+            float h10 = s3 - 2f * s2 + s;
+            float h01 = -2f * s3 + 3f * s2;
+            float h11 = s3 - s2;
+            return h00 * k0.value + h10 * dt * k0.outTangent + h01 * k1.value + h11 * dt * k1.inTangent;
+        }
+    }
+
+    public enum GradientMode
+    {
+        Blend = 0,
+        Fixed = 1,
+        PerceptualBlend = 2,
+    }
+
+    public struct GradientColorKey
+    {
+        public Color color;
+        public float time;
+
+        public GradientColorKey(Color col, float time)
+        {
+            color = col;
+            this.time = time;
+        }
+    }
+
+    public struct GradientAlphaKey
+    {
+        public float alpha;
+        public float time;
+
+        public GradientAlphaKey(float alpha, float time)
+        {
+            this.alpha = alpha;
+            this.time = time;
+        }
+    }
+
+    public class Gradient
+    {
+        [SerializeField] private GradientColorKey[] m_ColorKeys =
+        {
+            new GradientColorKey(Color.white, 0f),
+            new GradientColorKey(Color.white, 1f),
+        };
+
+        [SerializeField] private GradientAlphaKey[] m_AlphaKeys =
+        {
+            new GradientAlphaKey(1f, 0f),
+            new GradientAlphaKey(1f, 1f),
+        };
+
+        [SerializeField] private GradientMode m_Mode = GradientMode.Blend;
+
+        public GradientMode mode { get => m_Mode; set => m_Mode = value; }
+
+        // Copies, as in Unity: edit the arrays and hand them back through the setters or SetKeys.
+        public GradientColorKey[] colorKeys
+        {
+            get => (GradientColorKey[])m_ColorKeys.Clone();
+            set => m_ColorKeys = SortedColorKeys(value);
+        }
+
+        public GradientAlphaKey[] alphaKeys
+        {
+            get => (GradientAlphaKey[])m_AlphaKeys.Clone();
+            set => m_AlphaKeys = SortedAlphaKeys(value);
+        }
+
+        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
+        {
+            m_ColorKeys = SortedColorKeys(colorKeys);
+            m_AlphaKeys = SortedAlphaKeys(alphaKeys);
+        }
+
+        private static GradientColorKey[] SortedColorKeys(GradientColorKey[] keys)
+        {
+            GradientColorKey[] copy = keys != null ? (GradientColorKey[])keys.Clone() : new GradientColorKey[0];
+            Array.Sort(copy, (a, b) => a.time.CompareTo(b.time));
+            return copy;
+        }
+
+        private static GradientAlphaKey[] SortedAlphaKeys(GradientAlphaKey[] keys)
+        {
+            GradientAlphaKey[] copy = keys != null ? (GradientAlphaKey[])keys.Clone() : new GradientAlphaKey[0];
+            Array.Sort(copy, (a, b) => a.time.CompareTo(b.time));
+            return copy;
+        }
+
+        public Color Evaluate(float time)
+        {
+            Color c = Color.white;
+            if (m_ColorKeys.Length > 0)
+            {
+                int i = Segment(time, m_ColorKeys.Length, k => m_ColorKeys[k].time, out float t);
+                Color a = m_ColorKeys[i].color;
+                Color b = m_ColorKeys[Math.Min(i + 1, m_ColorKeys.Length - 1)].color;
+                c = mode == GradientMode.Fixed ? (t > 0f ? b : a) : Color.LerpUnclamped(a, b, t);
+            }
+            float alpha = 1f;
+            if (m_AlphaKeys.Length > 0)
+            {
+                int i = Segment(time, m_AlphaKeys.Length, k => m_AlphaKeys[k].time, out float t);
+                float a = m_AlphaKeys[i].alpha;
+                float b = m_AlphaKeys[Math.Min(i + 1, m_AlphaKeys.Length - 1)].alpha;
+                alpha = mode == GradientMode.Fixed ? (t > 0f ? b : a) : a + (b - a) * t;
+            }
+            c.a = alpha;
+            return c;
+        }
+
+        // Index of the key at or before time, and the 0..1 fraction towards the next key.
+        private static int Segment(float time, int count, Func<int, float> timeOf, out float t)
+        {
+            t = 0f;
+            if (count == 1 || time <= timeOf(0))
+            {
+                return 0;
+            }
+            if (time >= timeOf(count - 1))
+            {
+                return count - 1;
+            }
+            int i = 0;
+            while (i < count - 2 && time >= timeOf(i + 1))
+            {
+                i++;
+            }
+            float span = timeOf(i + 1) - timeOf(i);
+            t = span > 0f ? (time - timeOf(i)) / span : 1f;
+            return i;
+        }
+    }
+}
