@@ -20,7 +20,7 @@ namespace NORDEVEX
             {
                 BreakPropData finalData = dataList.Find(x => x.numberBreakID == numberBreakID);
 
-                if (finalData.numberBreakID != numberBreakID)
+                if (!dataList.Exists(x => x.numberBreakID == numberBreakID))
                 {
                     return dataList[0].breakPiecesData;
                 }

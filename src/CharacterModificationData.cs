@@ -25,8 +25,8 @@ namespace NORDEVEX
                     // below.
                     if(entry.material != null)
                     {
-                        var mrs = partTransform.GetComponentsInChildren<MeshRenderer>();
-                        var smrs = partTransform.GetComponentsInChildren<SkinnedMeshRenderer>();
+                        var mrs = partTransform.GetComponentsInChildren<MeshRenderer>(true);
+                        var smrs = partTransform.GetComponentsInChildren<SkinnedMeshRenderer>(true);
 
                         foreach (var mr in mrs)
                             mr.sharedMaterial = entry.material;

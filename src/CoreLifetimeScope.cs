@@ -1,3 +1,5 @@
+using System.Linq;
+using UnityEngine;
 using VContainer;
 using VContainer.Unity;
 
@@ -17,5 +19,30 @@ namespace NORDEVEX
         public static IObjectResolver RootContainer => _RootInstance.Container;
         public static IObjectResolver LevelSetupContainer => _Instance.LevelScope.Container;
         public static CoreLifetimeScope Instance => _Instance;
+
+        protected override void Awake()
+        {
+            if (_RootInstance == null)
+                _RootInstance = this;
+            _Instance = this;
+            base.Awake();
+        }
+
+        /// <summary>
+        /// Registers each class marked with AutoContainerRegister as the interfaces it implements,
+        /// as one instance; a marked component is the one this scope's objects hold.
+        /// </summary>
+        protected override void Configure(IContainerBuilder builder)
+        {
+            var types = typeof(CoreLifetimeScope).Assembly.GetTypes()
+                .Where(type => type.IsDefined(typeof(AutoContainerRegisterAttribute), false));
+            foreach (var type in types)
+            {
+                if (typeof(Component).IsAssignableFrom(type))
+                    builder.RegisterComponent(GetComponentInChildren(type, true)).AsImplementedInterfaces();
+                else
+                    builder.Register(type, Lifetime.Singleton).AsImplementedInterfaces();
+            }
+        }
     }
 }

@@ -17,8 +17,7 @@ namespace NORDEVEX
 
         public virtual string Description(ParameterizedRoutine param)
         {
-            description = this.description.Replace("{0}", FormatDescriptionValue(param.value));
-            return description;
+            return this.description.Replace("{0}", FormatDescriptionValue(param.value));
         }
 
         /// <summary>

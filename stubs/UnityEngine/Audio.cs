@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AudioClip (Unity engine), written for this build; not Unity's code.
+// Stand-in for UnityEngine.AudioClip and AudioSource (Unity engine), written for this build; not Unity's code.
 using System;
 
 namespace UnityEngine
@@ -27,6 +27,22 @@ namespace UnityEngine
             }
 
             return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+        }
+    }
+
+    // Plays nothing: each play is reported as a log line.
+    public sealed class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+
+        public void Play() => Report(clip, volume);
+        public void PlayOneShot(AudioClip oneShot) => Report(oneShot, volume);
+        public void PlayOneShot(AudioClip oneShot, float volumeScale) => Report(oneShot, volume * volumeScale);
+
+        private static void Report(AudioClip played, float atVolume)
+        {
+            if (played != null) Debug.Log($"[audio] {played.name} at volume {atVolume:0.##}");
         }
     }
 }
