@@ -1,5 +1,7 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 
 namespace NORDEVEX.Host
@@ -12,6 +14,9 @@ namespace NORDEVEX.Host
     {
         public static void Main()
         {
+            UnityEngine.Random.InitState(1);
+            var log = new StringWriter();
+            Debug.Output = log;
             var scene = HostScene.Build();
             string line;
             while ((line = Console.ReadLine()) != null)
@@ -29,6 +34,14 @@ namespace NORDEVEX.Host
                 FrameLoop.Run(frames, HostScene.FrameTime);
                 var hero = scene.Hero.transform;
                 Console.WriteLine($"input {h} {v} x{frames}: hero at {hero.position} facing {hero.forward}, camera at {scene.Follower.transform.position}");
+                // The stand-in AudioSource logs each play; other log lines go to standard error.
+                var logLines = log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+                log.GetStringBuilder().Clear();
+                var sounds = logLines.Where(l => l.StartsWith("[audio] ")).Select(l => l.Split(' ')[1]).GroupBy(n => n);
+                foreach (var other in logLines.Where(l => !l.StartsWith("[audio] ")))
+                    Console.Error.WriteLine(other);
+                int dust = UnityEngine.Object.FindObjectsOfType<GameObject>().Count(g => g.name == scene.DustPrefab.name + "(Clone)");
+                Console.WriteLine($"  dust alive {dust}, sounds: {string.Join(", ", sounds.Select(g => $"{g.Key} x{g.Count()}"))}");
             }
         }
     }

@@ -63,7 +63,7 @@ namespace NORDEVEX
             get
             {
                 // Vitality adds flat health on top of the base, so 100 base with 15 vitality gives
-                // 150 max health.
+                // 115 max health.
                 return this.maxHealthBase + this.vitality;
             }
         }
@@ -148,7 +148,7 @@ namespace NORDEVEX
         public PowerupApplyResult AddPowerup(Powerup powerup, CharacterStatMod statMod)
         {
             PowerupApplyResult ret = new PowerupApplyResult();
-            
+            float maxHealthBefore = MaxHealth;
             float targetValue = powerup.value;
 
             switch (powerup.powerupStatID)
@@ -289,6 +289,7 @@ namespace NORDEVEX
                     this.damageOverTimeBonus += targetValue;
                     break;
             }
+            ret.maxHealthChange = MaxHealth - maxHealthBefore;
             return ret;
         }
 
