@@ -25,7 +25,7 @@ namespace NORDEVEX
 
         public bool IsDie => isWillDie;
 
-        public bool IsRevive => isWillDie;
+        public bool IsRevive => isWillRevive;
 
         protected virtual void Awake()
         {
@@ -36,6 +36,7 @@ namespace NORDEVEX
             _transparentMaterial = Resources.Load<Material>("Materials/Mat_UberCharacterTransparent");
 
             BuildRendererCache();
+            OnTakeDamage += _ => OnTakeDamageHandler();
         }
 
         protected void BuildRendererCache()
@@ -49,6 +50,7 @@ namespace NORDEVEX
         public IEnumerator Die()
         {
             willDieCompleted = false;
+            isWillDie = true;
 
             OnWillDie();
 
@@ -68,6 +70,7 @@ namespace NORDEVEX
 
             willReviveCompleted = false;
             setRevive = true;
+            isWillRevive = true;
 
             OnWillRevive();
 
@@ -75,6 +78,7 @@ namespace NORDEVEX
 
             OnRevived();
             setRevive = false;
+            isWillDie = isWillRevive = false;
         }
 
         protected abstract void OnDidDie();
@@ -130,6 +134,8 @@ namespace NORDEVEX
                     renderers[i].sharedMaterials = _originalOpaqueMaterials[renderers[i]];
                 }
             }
+            if (isOpaque)
+                _originalOpaqueMaterials.Clear();
         }
 
         public void SetMaterialProperty(string propertyName, float value)

@@ -492,7 +492,7 @@ namespace NORDEVEX
 
                 if(falldownShakeType != ShakeType.NoShake)
                 {
-                    _characterActor.ShakeSingle(ShakeType.Normal);
+                    _characterActor.ShakeSingle(falldownShakeType);
                 }
 
                 if(falldownSfx != GameSoundID.none)
