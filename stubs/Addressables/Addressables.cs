@@ -56,24 +56,6 @@ namespace UnityEngine.AddressableAssets
             return new AsyncOperationHandle<TObject>(op);
         }
 
-        public static void Release<TObject>(TObject obj)
-        {
-            foreach (var op in Live.Values)
-            {
-                if (op.IsDone && ReferenceEquals(op.Result, obj))
-                {
-                    Release(new AsyncOperationHandle(op));
-                    return;
-                }
-            }
-            Debug.LogError("Addressables.Release was called on an object that Addressables was not previously aware of.");
-        }
-
-        public static void Release<TObject>(AsyncOperationHandle<TObject> handle)
-        {
-            Release((AsyncOperationHandle)handle);
-        }
-
         public static void Release(AsyncOperationHandle handle)
         {
             if (!handle.IsValid())
@@ -182,28 +164,12 @@ namespace UnityEngine.AddressableAssets
 
         private AsyncOperationHandle m_Operation;
 
-        public AssetReference()
-        {
-        }
-
         public AssetReference(string guid)
         {
             m_AssetGUID = guid ?? "";
         }
 
-        public virtual string AssetGUID => m_AssetGUID;
-
         public virtual object RuntimeKey => m_AssetGUID ?? "";
-
-        public AsyncOperationHandle OperationHandle
-        {
-            get => m_Operation;
-            internal set => m_Operation = value;
-        }
-
-        public virtual Object Asset => m_Operation.IsValid() ? m_Operation.Result as Object : null;
-
-        public bool IsDone => m_Operation.IsDone;
 
         public bool IsValid()
         {
@@ -237,11 +203,6 @@ namespace UnityEngine.AddressableAssets
             }
             Addressables.Release(m_Operation);
             m_Operation = default;
-        }
-
-        public override string ToString()
-        {
-            return "[" + m_AssetGUID + "]";
         }
     }
 

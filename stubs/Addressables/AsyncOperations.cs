@@ -63,12 +63,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal readonly AsyncOp op;
         internal readonly int version;
 
-        internal AsyncOperationHandle(AsyncOp op)
-        {
-            this.op = op;
-            version = op.Version;
-        }
-
         internal AsyncOperationHandle(AsyncOp op, int version)
         {
             this.op = op;
@@ -93,24 +87,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         }
 
         public bool IsDone => !IsValid() || op.IsDone;
-        public AsyncOperationStatus Status => InternalOp.Status;
         public object Result => InternalOp.Result;
-        public Exception OperationException => InternalOp.Exception;
-        public float PercentComplete => IsValid() && op.IsDone ? 1f : 0f;
-        public string DebugName => IsValid() ? $"LoadAsset({op.Key})" : "InvalidHandle";
-
-        public event Action<AsyncOperationHandle> Completed
-        {
-            add
-            {
-                var self = this;
-                InternalOp.AddCallback(value, () => value(self));
-            }
-            remove
-            {
-                InternalOp.RemoveCallback(value);
-            }
-        }
 
         public object WaitForCompletion()
         {
@@ -121,29 +98,9 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
             return IsValid() ? op.Result : null;
         }
 
-        public AsyncOperationHandle<T> Convert<T>()
-        {
-            return new AsyncOperationHandle<T>(op, version);
-        }
-
-        public void Release()
-        {
-            UnityEngine.AddressableAssets.Addressables.Release(this);
-        }
-
         public bool Equals(AsyncOperationHandle other)
         {
             return op == other.op && version == other.version;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is AsyncOperationHandle other && Equals(other);
-        }
-
-        public override int GetHashCode()
-        {
-            return op == null ? 0 : op.GetHashCode() * 17 + version;
         }
     }
 
@@ -156,12 +113,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         {
             this.op = op;
             version = op.Version;
-        }
-
-        internal AsyncOperationHandle(AsyncOp op, int version)
-        {
-            this.op = op;
-            this.version = version;
         }
 
         internal AsyncOp InternalOp
@@ -187,24 +138,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         }
 
         public bool IsDone => !IsValid() || op.IsDone;
-        public AsyncOperationStatus Status => InternalOp.Status;
         public TObject Result => InternalOp.Result is TObject result ? result : default;
-        public Exception OperationException => InternalOp.Exception;
-        public float PercentComplete => IsValid() && op.IsDone ? 1f : 0f;
-        public string DebugName => IsValid() ? $"LoadAsset({op.Key})" : "InvalidHandle";
-
-        public event Action<AsyncOperationHandle<TObject>> Completed
-        {
-            add
-            {
-                var self = this;
-                InternalOp.AddCallback(value, () => value(self));
-            }
-            remove
-            {
-                InternalOp.RemoveCallback(value);
-            }
-        }
 
         public event Action<AsyncOperationHandle> CompletedTypeless
         {
@@ -226,11 +160,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
                 UnityEngine.AddressableAssets.Addressables.Complete(op);
             }
             return IsValid() ? Result : default;
-        }
-
-        public void Release()
-        {
-            UnityEngine.AddressableAssets.Addressables.Release((AsyncOperationHandle)this);
         }
 
         public bool Equals(AsyncOperationHandle<TObject> other)

@@ -15,61 +15,11 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            if (t != null && t.active)
-            {
-                t.isIndependentUpdate = isIndependentUpdate;
-            }
-            return t;
-        }
-
-        public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate = false) where T : Tween
-        {
-            return t.SetUpdate(isIndependentUpdate);
-        }
-
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween
-        {
-            if (t != null && t.active)
-            {
-                t.autoKill = autoKillOnCompletion;
-            }
-            return t;
-        }
-
-        public static T SetTarget<T>(this T t, object target) where T : Tween
-        {
-            if (t != null && t.active)
-            {
-                t.target = target;
-            }
-            return t;
-        }
-
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
         {
             if (t != null && t.active)
             {
                 t.onComplete = action;
-            }
-            return t;
-        }
-
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.active)
-            {
-                t.onUpdate = action;
-            }
-            return t;
-        }
-
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.active)
-            {
-                t.onKill = action;
             }
             return t;
         }
@@ -92,29 +42,11 @@ namespace DG.Tweening
             return s;
         }
 
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t)
-        {
-            if (s != null && s.active)
-            {
-                s.InsertTween(atPosition, t);
-            }
-            return s;
-        }
-
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
         {
             if (s != null && s.active && callback != null)
             {
                 s.InsertCallback(s.duration, callback);
-            }
-            return s;
-        }
-
-        public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback)
-        {
-            if (s != null && s.active && callback != null)
-            {
-                s.InsertCallback(atPosition, callback);
             }
             return s;
         }
@@ -157,42 +89,6 @@ namespace DG.Tweening
                 t.Complete();
             }
             DOTween.DoKill(t);
-        }
-
-        public static bool IsActive(this Tween t)
-        {
-            return t != null && t.active;
-        }
-
-        public static bool IsPlaying(this Tween t)
-        {
-            return t != null && t.active && t.isPlaying;
-        }
-
-        public static bool IsComplete(this Tween t)
-        {
-            return t != null && t.active && t.isComplete;
-        }
-
-        public static void Pause(this Tween t)
-        {
-            if (Controllable(t))
-            {
-                t.isPlaying = false;
-            }
-        }
-
-        public static void Play(this Tween t)
-        {
-            if (Controllable(t) && !t.isComplete)
-            {
-                t.isPlaying = true;
-            }
-        }
-
-        public static float Duration(this Tween t)
-        {
-            return t != null && t.active ? t.duration : 0f;
         }
 
         private static bool Controllable(Tween t)

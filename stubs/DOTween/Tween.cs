@@ -6,23 +6,12 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum UpdateType
-    {
-        Normal,
-        Late,
-        Fixed,
-        Manual
-    }
-
     public abstract class Tween
     {
         public float timeScale = 1f;
         public object target;
-        public object id;
         public TweenCallback onPlay;
-        public TweenCallback onUpdate;
         public TweenCallback onComplete;
-        public TweenCallback onKill;
 
         internal float duration;
         internal float position;
@@ -31,7 +20,6 @@ namespace DG.Tweening
         internal bool isComplete;
         internal bool startupDone;
         internal bool autoKill = true;
-        internal bool isIndependentUpdate;
         internal Ease easeType;
         internal Sequence sequenceParent;
 
@@ -67,7 +55,6 @@ namespace DG.Tweening
             {
                 return;
             }
-            onUpdate?.Invoke();
             if (position >= duration && !isComplete)
             {
                 isComplete = true;
@@ -217,7 +204,6 @@ namespace DG.Tweening
                     {
                         nested.KillNested();
                     }
-                    item.tween.onKill?.Invoke();
                 }
             }
         }

@@ -7,18 +7,8 @@ namespace Unity.Collections
 {
     public enum Allocator
     {
-        Invalid = 0,
         None = 1,
-        Temp = 2,
-        TempJob = 3,
-        Persistent = 4,
-        AudioKernel = 5
-    }
-
-    public enum NativeArrayOptions
-    {
-        UninitializedMemory = 0,
-        ClearMemory = 1
+        Temp = 2
     }
 
     // Shared state behind the native containers, so that struct copies see the same data, as in Unity. Not Unity API.
@@ -53,33 +43,6 @@ namespace Unity.Collections
     public struct NativeArray<T> : IDisposable, IEnumerable<T>, IEquatable<NativeArray<T>> where T : struct
     {
         internal ArrayStorage<T> m_Buffer;
-
-        public NativeArray(int length, Allocator allocator, NativeArrayOptions options = NativeArrayOptions.ClearMemory)
-        {
-            NativeStorage.CheckAllocator(allocator);
-            if (length < 0)
-            {
-                throw new ArgumentOutOfRangeException(nameof(length), "Length must be >= 0");
-            }
-            m_Buffer = new ArrayStorage<T> { Items = new T[length], Length = length };
-        }
-
-        public NativeArray(T[] array, Allocator allocator) : this(array.Length, allocator)
-        {
-            Array.Copy(array, m_Buffer.Items, array.Length);
-        }
-
-        public NativeArray(NativeArray<T> array, Allocator allocator) : this(array.ToArray(), allocator)
-        {
-        }
-
-        // A view over another container's items (NativeList.AsArray). Not Unity API.
-        internal NativeArray(ArrayStorage<T> view)
-        {
-            m_Buffer = view;
-        }
-
-        public bool IsCreated => m_Buffer != null;
 
         public int Length
         {
@@ -124,31 +87,6 @@ namespace Unity.Collections
             m_Buffer = null;
         }
 
-        public T[] ToArray()
-        {
-            var result = new T[Length];
-            Array.Copy(m_Buffer.Items, result, result.Length);
-            return result;
-        }
-
-        public void CopyFrom(T[] array)
-        {
-            if (array.Length != Length)
-            {
-                throw new ArgumentException("source and destination length must be the same");
-            }
-            Array.Copy(array, m_Buffer.Items, array.Length);
-        }
-
-        public void CopyTo(T[] array)
-        {
-            if (array.Length != Length)
-            {
-                throw new ArgumentException("source and destination length must be the same");
-            }
-            Array.Copy(m_Buffer.Items, array, array.Length);
-        }
-
         public IEnumerator<T> GetEnumerator()
         {
             int length = Length;
@@ -166,26 +104,6 @@ namespace Unity.Collections
         public bool Equals(NativeArray<T> other)
         {
             return m_Buffer == other.m_Buffer;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is NativeArray<T> other && Equals(other);
-        }
-
-        public override int GetHashCode()
-        {
-            return m_Buffer == null ? 0 : m_Buffer.GetHashCode();
-        }
-
-        public static bool operator ==(NativeArray<T> left, NativeArray<T> right)
-        {
-            return left.Equals(right);
-        }
-
-        public static bool operator !=(NativeArray<T> left, NativeArray<T> right)
-        {
-            return !left.Equals(right);
         }
     }
 }

@@ -9,10 +9,6 @@ namespace Unity.Collections
     {
         private ArrayStorage<T> m_ListData;
 
-        public NativeList(Allocator allocator) : this(1, allocator)
-        {
-        }
-
         public NativeList(int initialCapacity, Allocator allocator)
         {
             NativeStorage.CheckAllocator(allocator);
@@ -31,9 +27,6 @@ namespace Unity.Collections
                 return m_ListData;
             }
         }
-
-        public bool IsCreated => m_ListData != null;
-        public bool IsEmpty => Data.Length == 0;
 
         public int Length
         {
@@ -91,51 +84,6 @@ namespace Unity.Collections
                 Capacity = data.Items.Length * 2;
             }
             data.Items[data.Length++] = value;
-        }
-
-        public void AddRange(NativeArray<T> array)
-        {
-            foreach (var item in array.ToArray())
-            {
-                Add(item);
-            }
-        }
-
-        public void RemoveAt(int index)
-        {
-            ElementAt(index);
-            var data = Data;
-            Array.Copy(data.Items, index + 1, data.Items, index, data.Length - index - 1);
-            data.Items[--data.Length] = default;
-        }
-
-        public void RemoveAtSwapBack(int index)
-        {
-            ElementAt(index);
-            var data = Data;
-            data.Items[index] = data.Items[data.Length - 1];
-            data.Items[--data.Length] = default;
-        }
-
-        public void Clear()
-        {
-            Array.Clear(Data.Items, 0, Data.Length);
-            Data.Length = 0;
-        }
-
-        // A view over the list's current items; like Unity's, it is stale once the list grows.
-        public NativeArray<T> AsArray()
-        {
-            var data = Data;
-            var view = new ArrayStorage<T> { Items = data.Items, Length = data.Length };
-            return new NativeArray<T>(view);
-        }
-
-        public NativeArray<T> ToArray(Allocator allocator)
-        {
-            var array = new NativeArray<T>(Length, allocator);
-            Array.Copy(Data.Items, array.m_Buffer.Items, Length);
-            return array;
         }
 
         public void Dispose()

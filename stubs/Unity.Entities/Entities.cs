@@ -39,11 +39,6 @@ namespace Unity.Entities
         {
             return Index - other.Index;
         }
-
-        public override string ToString()
-        {
-            return Equals(Null) ? "Entity.Null" : $"Entity({Index}:{Version})";
-        }
     }
 
     // In Unity a BlobArray lives inside a blob asset made by a BlobBuilder; here it wraps a managed array.
@@ -69,11 +64,6 @@ namespace Unity.Entities
                 }
                 return ref _items[index];
             }
-        }
-
-        public T[] ToArray()
-        {
-            return _items == null ? new T[0] : (T[])_items.Clone();
         }
     }
 }

@@ -7,22 +7,10 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         private readonly int m_ShortNameHash;
-        private readonly float m_NormalizedTime;
 
-        internal AnimatorStateInfo(int shortNameHash, float normalizedTime)
+        internal AnimatorStateInfo(int shortNameHash)
         {
             m_ShortNameHash = shortNameHash;
-            m_NormalizedTime = normalizedTime;
-        }
-
-        public int shortNameHash
-        {
-            get { return m_ShortNameHash; }
-        }
-
-        public float normalizedTime
-        {
-            get { return m_NormalizedTime; }
         }
 
         public bool IsName(string name)
@@ -86,27 +74,6 @@ namespace UnityEngine
             return _floats.TryGetValue(id, out value) ? value : 0f;
         }
 
-        public void SetInteger(string name, int value)
-        {
-            SetInteger(StringToHash(name), value);
-        }
-
-        public void SetInteger(int id, int value)
-        {
-            _ints[id] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            return GetInteger(StringToHash(name));
-        }
-
-        public int GetInteger(int id)
-        {
-            int value;
-            return _ints.TryGetValue(id, out value) ? value : 0;
-        }
-
         public void SetBool(string name, bool value)
         {
             SetBool(StringToHash(name), value);
@@ -134,36 +101,11 @@ namespace UnityEngine
             SetBool(name, true);
         }
 
-        public void SetTrigger(int id)
-        {
-            SetBool(id, true);
-        }
-
-        public void ResetTrigger(string name)
-        {
-            SetBool(name, false);
-        }
-
-        public void ResetTrigger(int id)
-        {
-            SetBool(id, false);
-        }
-
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            Play(StringToHash(stateName), layer, normalizedTime);
-        }
-
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            _stateByLayer[layer < 0 ? 0 : layer] = stateNameHash;
-        }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             int hash;
             _stateByLayer.TryGetValue(layerIndex, out hash);
-            return new AnimatorStateInfo(hash, 0f);
+            return new AnimatorStateInfo(hash);
         }
     }
 }

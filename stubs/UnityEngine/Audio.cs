@@ -14,11 +14,6 @@ namespace UnityEngine
         public int channels { get; private set; }
         public int frequency { get; private set; }
 
-        public float length
-        {
-            get { return frequency == 0 ? 0f : (float)samples / frequency; }
-        }
-
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             if (channels <= 0 || frequency <= 0 || lengthSamples < 0)
@@ -33,11 +28,8 @@ namespace UnityEngine
     // Plays nothing: each play is reported as a log line.
     public sealed class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
 
-        public void Play() => Report(clip, volume);
-        public void PlayOneShot(AudioClip oneShot) => Report(oneShot, volume);
         public void PlayOneShot(AudioClip oneShot, float volumeScale) => Report(oneShot, volume * volumeScale);
 
         private static void Report(AudioClip played, float atVolume)

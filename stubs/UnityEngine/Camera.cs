@@ -3,19 +3,11 @@ using System;
 
 namespace UnityEngine
 {
-    // The screen the stand-in renders to; 1920x1080 until the host sets another size.
+    // The screen the stand-in renders to: 1920x1080.
     public static class Screen
     {
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
-        public static bool fullScreen { get; set; } = true;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
     }
 
     // A pinhole camera at its transform, looking along its forward (+z), covering the whole screen.
@@ -26,7 +18,6 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
 
         public int pixelWidth
         {

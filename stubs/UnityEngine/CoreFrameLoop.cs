@@ -191,7 +191,6 @@ namespace UnityEngine
         public static float deltaTime => inFixedTimeStep ? fixedDeltaTime : _deltaTime;
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
@@ -240,7 +239,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator Root;
         private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         private object _waitingOn;
         private float _resumeTime;
@@ -250,7 +248,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            Root = routine;
             _stack.Push(routine);
         }
 
@@ -291,20 +288,8 @@ namespace UnityEngine
         public static System.IO.TextWriter Output = Console.Error;
 
         public static void Log(object message) => Output.WriteLine(message);
-        public static void Log(object message, Object context) => Output.WriteLine(message);
         public static void LogWarning(object message) => Output.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => Output.WriteLine("Warning: " + message);
         public static void LogError(object message) => Output.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => Output.WriteLine("Error: " + message);
-        public static void LogFormat(string format, params object[] args) => Output.WriteLine(format, args);
-        public static void LogWarningFormat(string format, params object[] args) => Output.WriteLine("Warning: " + format, args);
-        public static void LogErrorFormat(string format, params object[] args) => Output.WriteLine("Error: " + format, args);
         public static void LogException(Exception e) => Output.WriteLine("Exception: " + e);
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
     }
 }

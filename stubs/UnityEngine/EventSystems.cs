@@ -40,11 +40,6 @@ namespace UnityEngine.EventSystems
         public float distance;
         public int index;
         public Vector2 screenPosition;
-
-        public bool isValid
-        {
-            get { return gameObject != null; }
-        }
     }
 
     // Nothing is rendered, so raycasts answer from what the host placed under the pointer with
@@ -116,13 +111,6 @@ namespace UnityEngine.EventSystems
                     screenPosition = eventData.position
                 });
             }
-        }
-
-        public bool IsPointerOverGameObject()
-        {
-            var results = new List<RaycastResult>();
-            RaycastAll(new PointerEventData(this), results);
-            return results.Count > 0;
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Input (Unity engine), written for this build; not Unity's code.
-// The host and the tests feed it through the stand-in's own setters (SetAxis, SetMousePosition, SetAnyKey).
+// The host and the tests feed it through the stand-in's own setters (SetAxis, SetMousePosition).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +9,6 @@ namespace UnityEngine
         private static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
         private static readonly Dictionary<string, float> s_RawAxes = new Dictionary<string, float>();
         private static Vector3 s_MousePosition;
-        private static bool s_AnyKey;
 
         // Without smoothing, GetAxis gives the value set; GetAxisRaw gives -1, 0 or 1 unless SetAxisRaw set it.
         public static float GetAxis(string axisName)
@@ -30,16 +29,11 @@ namespace UnityEngine
             return value > 0f ? 1f : (value < 0f ? -1f : 0f);
         }
 
-        // True while a key is held: SetAnyKey(true) or any axis away from zero.
+        // True while a key is held: any axis away from zero.
         public static bool anyKey
         {
             get
             {
-                if (s_AnyKey)
-                {
-                    return true;
-                }
-
                 foreach (var value in s_Axes.Values)
                 {
                     if (value != 0f)
@@ -81,17 +75,11 @@ namespace UnityEngine
             s_MousePosition = position;
         }
 
-        public static void SetAnyKey(bool held)
-        {
-            s_AnyKey = held;
-        }
-
         internal static void Reset()
         {
             s_Axes.Clear();
             s_RawAxes.Clear();
             s_MousePosition = Vector3.zero;
-            s_AnyKey = false;
         }
     }
 }

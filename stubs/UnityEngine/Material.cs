@@ -40,11 +40,6 @@ namespace UnityEngine
 
             return id;
         }
-
-        internal static string IDToName(int nameID)
-        {
-            return nameID >= 0 && nameID < s_Names.Count ? s_Names[nameID] : null;
-        }
     }
 
     // Keeps its properties by property id (Shader.PropertyToID), so names and ids reach the same value.
@@ -77,36 +72,6 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
-        }
-
-        // -1 means the shader's own queue, which is Geometry (2000) for every stand-in shader.
-        public int renderQueue
-        {
-            get { return _renderQueue < 0 ? 2000 : _renderQueue; }
-            set { _renderQueue = value; }
-        }
-
-        public string[] shaderKeywords
-        {
-            get
-            {
-                var list = new List<string>(_keywords);
-                list.Sort(StringComparer.Ordinal);
-                return list.ToArray();
-            }
-            set { _keywords = new HashSet<string>(value ?? new string[0]); }
-        }
-
         private void CopyFrom(Material source)
         {
             _floats = new Dictionary<int, float>(source._floats);
@@ -134,17 +99,6 @@ namespace UnityEngine
             CopyFrom(mat);
         }
 
-        public bool HasProperty(string name)
-        {
-            return HasProperty(Shader.PropertyToID(name));
-        }
-
-        public bool HasProperty(int nameID)
-        {
-            return _floats.ContainsKey(nameID) || _ints.ContainsKey(nameID) || _vectors.ContainsKey(nameID)
-                || _textures.ContainsKey(nameID);
-        }
-
         public void SetFloat(string name, float value)
         {
             SetFloat(Shader.PropertyToID(name), value);
@@ -164,48 +118,6 @@ namespace UnityEngine
         {
             float value;
             return _floats.TryGetValue(nameID, out value) ? value : 0f;
-        }
-
-        // As in Unity, SetInt/GetInt go through the float property; SetInteger/GetInteger are true ints.
-        public void SetInt(string name, int value)
-        {
-            SetFloat(name, value);
-        }
-
-        public void SetInt(int nameID, int value)
-        {
-            SetFloat(nameID, value);
-        }
-
-        public int GetInt(string name)
-        {
-            return (int)GetFloat(name);
-        }
-
-        public int GetInt(int nameID)
-        {
-            return (int)GetFloat(nameID);
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            SetInteger(Shader.PropertyToID(name), value);
-        }
-
-        public void SetInteger(int nameID, int value)
-        {
-            _ints[nameID] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            return GetInteger(Shader.PropertyToID(name));
-        }
-
-        public int GetInteger(int nameID)
-        {
-            int value;
-            return _ints.TryGetValue(nameID, out value) ? value : 0;
         }
 
         // Colours and vectors share one slot, so SetColor can be read back with GetVector.
@@ -228,21 +140,6 @@ namespace UnityEngine
         {
             var v = GetVector(nameID);
             return new Color(v.x, v.y, v.z, v.w);
-        }
-
-        public void SetVector(string name, Vector4 value)
-        {
-            SetVector(Shader.PropertyToID(name), value);
-        }
-
-        public void SetVector(int nameID, Vector4 value)
-        {
-            _vectors[nameID] = value;
-        }
-
-        public Vector4 GetVector(string name)
-        {
-            return GetVector(Shader.PropertyToID(name));
         }
 
         public Vector4 GetVector(int nameID)

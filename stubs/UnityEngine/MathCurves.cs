@@ -38,10 +38,6 @@ namespace UnityEngine
     {
         [SerializeField] private List<Keyframe> m_Curve = new List<Keyframe>();
 
-        public AnimationCurve()
-        {
-        }
-
         public AnimationCurve(params Keyframe[] keys)
         {
             SetKeys(keys);
@@ -57,30 +53,12 @@ namespace UnityEngine
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
         }
 
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd)
-            {
-                return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            }
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, value, 0f, 0f), new Keyframe(timeEnd, value, 0f, 0f));
-        }
-
         // A copy: edit the array and assign it back to change the curve.
         public Keyframe[] keys
         {
             get => m_Curve.ToArray();
             set => SetKeys(value);
         }
-
-        public int length => m_Curve.Count;
-
-        public Keyframe this[int index] => m_Curve[index];
 
         private void SetKeys(Keyframe[] keys)
         {
@@ -90,52 +68,6 @@ namespace UnityEngine
                 // OrderBy is stable, so keys sharing a time keep their order.
                 m_Curve.AddRange(keys.OrderBy(k => k.time));
             }
-        }
-
-        // Returns the new key's index, or -1 when a key already sits at that time.
-        public int AddKey(Keyframe key)
-        {
-            for (int i = 0; i < m_Curve.Count; i++)
-            {
-                if (m_Curve[i].time == key.time)
-                {
-                    return -1;
-                }
-            }
-            int index = 0;
-            while (index < m_Curve.Count && m_Curve[index].time < key.time)
-            {
-                index++;
-            }
-            m_Curve.Insert(index, key);
-            return index;
-        }
-
-        // The new key gets a smooth tangent: the slope between its neighbours.
-        public int AddKey(float time, float value)
-        {
-            int index = AddKey(new Keyframe(time, value));
-            if (index < 0)
-            {
-                return index;
-            }
-            Keyframe prev = index > 0 ? m_Curve[index - 1] : m_Curve[index];
-            Keyframe next = index < m_Curve.Count - 1 ? m_Curve[index + 1] : m_Curve[index];
-            float slope = next.time != prev.time ? (next.value - prev.value) / (next.time - prev.time) : 0f;
-            m_Curve[index] = new Keyframe(time, value, slope, slope);
-            return index;
-        }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            m_Curve.RemoveAt(index);
-            int newIndex = AddKey(key);
-            return newIndex;
-        }
-
-        public void RemoveKey(int index)
-        {
-            m_Curve.RemoveAt(index);
         }
 
         // Cubic Hermite between the two keys around time, using the out tangent of the left key and
@@ -187,7 +119,6 @@ namespace UnityEngine
     {
         Blend = 0,
         Fixed = 1,
-        PerceptualBlend = 2,
     }
 
     public struct GradientColorKey

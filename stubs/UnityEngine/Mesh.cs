@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         private Vector3[] _vertices = new Vector3[0];
         private Vector3[] _normals = new Vector3[0];
-        private Color[] _colors = new Color[0];
         private Vector2[][] _uvs = new Vector2[8][];
         private List<int[]> _subMeshes = new List<int[]> { new int[0] };
 
@@ -30,28 +29,6 @@ namespace UnityEngine
             get { return _vertices.Length; }
         }
 
-        public int subMeshCount
-        {
-            get { return _subMeshes.Count; }
-            set
-            {
-                if (value < 0)
-                {
-                    throw new ArgumentOutOfRangeException(nameof(value));
-                }
-
-                while (_subMeshes.Count > value)
-                {
-                    _subMeshes.RemoveAt(_subMeshes.Count - 1);
-                }
-
-                while (_subMeshes.Count < value)
-                {
-                    _subMeshes.Add(new int[0]);
-                }
-            }
-        }
-
         public Vector3[] vertices
         {
             get { return (Vector3[])_vertices.Clone(); }
@@ -62,12 +39,6 @@ namespace UnityEngine
         {
             get { return (Vector3[])_normals.Clone(); }
             set { _normals = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
-        }
-
-        public Color[] colors
-        {
-            get { return (Color[])_colors.Clone(); }
-            set { _colors = value == null ? new Color[0] : (Color[])value.Clone(); }
         }
 
         public Vector2[] uv
@@ -152,16 +123,6 @@ namespace UnityEngine
             }
         }
 
-        public int[] GetTriangles(int submesh)
-        {
-            if (submesh < 0 || submesh >= _subMeshes.Count)
-            {
-                throw new IndexOutOfRangeException("Submesh index is out of bounds.");
-            }
-
-            return (int[])_subMeshes[submesh].Clone();
-        }
-
         private int[] CheckedIndices(int[] indices, int submesh)
         {
             indices = indices == null ? new int[0] : (int[])indices.Clone();
@@ -231,25 +192,6 @@ namespace UnityEngine
         // is one valid result.
         public void Optimize()
         {
-        }
-
-        public void Clear()
-        {
-            Clear(true);
-        }
-
-        public void Clear(bool keepVertexLayout)
-        {
-            _vertices = new Vector3[0];
-            _normals = new Vector3[0];
-            _colors = new Color[0];
-            for (int i = 0; i < _uvs.Length; i++)
-            {
-                _uvs[i] = new Vector2[0];
-            }
-
-            _subMeshes = new List<int[]> { new int[0] };
-            bounds = new Bounds(Vector3.zero, Vector3.zero);
         }
 
         internal Mesh Copy(string copyName)

@@ -5,12 +5,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
-
-        public void MovePosition(Vector3 position)
-        {
-            transform.position = position;
-        }
     }
 }

@@ -1,15 +1,11 @@
 // Stand-in for UnityEngine.Renderer family and UnityEngine.Rendering (Unity engine), written for this build; not Unity's code.
 using System.Collections.Generic;
-using UnityEngine.Rendering;
 
 namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode
     {
-        Off = 0,
-        On = 1,
-        TwoSided = 2,
-        ShadowsOnly = 3
+        Off = 0
     }
 
     public readonly struct LocalKeyword
@@ -22,11 +18,6 @@ namespace UnityEngine.Rendering
 
         public string name { get; }
         public bool isValid { get; }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 }
 
@@ -38,10 +29,6 @@ namespace UnityEngine
     {
         private Material[] _materials = new Material[0];
         private Material[] _instances = new Material[0];
-
-        public bool enabled { get; set; } = true;
-        public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
-        public bool receiveShadows { get; set; } = true;
 
         public Material sharedMaterial
         {

@@ -14,11 +14,6 @@ namespace UnityEngine
             s_Assets[path] = asset;
         }
 
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             Object asset;

@@ -5,27 +5,13 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5,
-        RGBAHalf = 17,
-        RGBAFloat = 20
+        RGBA32 = 4
     }
 
     public enum FilterMode
     {
         Point = 0,
-        Bilinear = 1,
-        Trilinear = 2
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat = 0,
-        Clamp = 1,
-        Mirror = 2,
-        MirrorOnce = 3
+        Bilinear = 1
     }
 
     public abstract class Texture : Object
@@ -33,7 +19,6 @@ namespace UnityEngine
         public virtual int width { get; set; }
         public virtual int height { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
     }
 
     // Keeps its pixels in a Color array, row by row from the bottom-left, as Unity lays them out.
@@ -74,11 +59,6 @@ namespace UnityEngine
             set { throw new NotSupportedException("Texture2D height cannot be set; use Reinitialize."); }
         }
 
-        public bool isReadable
-        {
-            get { return true; }
-        }
-
         private void Allocate(int width, int height)
         {
             if (width < 0 || height < 0)
@@ -98,66 +78,18 @@ namespace UnityEngine
             return copy;
         }
 
-        public bool Reinitialize(int width, int height)
-        {
-            Allocate(width, height);
-            return true;
-        }
-
-        public bool Reinitialize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            this.format = format;
-            Allocate(width, height);
-            return true;
-        }
-
-        public bool Resize(int width, int height)
-        {
-            return Reinitialize(width, height);
-        }
-
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            return Reinitialize(width, height, format, hasMipMap);
-        }
-
         public void Apply()
         {
         }
 
-        public void Apply(bool updateMipmaps)
+        private static int Wrap(int v, int size)
         {
-        }
-
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
-        {
-        }
-
-        private static int Wrap(int v, int size, TextureWrapMode mode)
-        {
-            switch (mode)
-            {
-                case TextureWrapMode.Clamp:
-                    return v < 0 ? 0 : (v >= size ? size - 1 : v);
-                case TextureWrapMode.Mirror:
-                {
-                    int period = size * 2;
-                    int m = ((v % period) + period) % period;
-                    return m < size ? m : period - 1 - m;
-                }
-                case TextureWrapMode.MirrorOnce:
-                {
-                    int m = v < 0 ? -v - 1 : v;
-                    return m >= size ? size - 1 : m;
-                }
-                default:
-                    return ((v % size) + size) % size;
-            }
+            return ((v % size) + size) % size;
         }
 
         private int Index(int x, int y)
         {
-            return Wrap(y, _height, wrapMode) * _width + Wrap(x, _width, wrapMode);
+            return Wrap(y, _height) * _width + Wrap(x, _width);
         }
 
         private static float Quantize(float v)
@@ -177,18 +109,7 @@ namespace UnityEngine
 
         private Color Store(Color c)
         {
-            switch (format)
-            {
-                case TextureFormat.RGBAFloat:
-                case TextureFormat.RGBAHalf:
-                    return c;
-                case TextureFormat.RGB24:
-                    return new Color(Quantize(c.r), Quantize(c.g), Quantize(c.b), 1f);
-                case TextureFormat.Alpha8:
-                    return new Color(1f, 1f, 1f, Quantize(c.a));
-                default:
-                    return new Color(Quantize(c.r), Quantize(c.g), Quantize(c.b), Quantize(c.a));
-            }
+            return new Color(Quantize(c.r), Quantize(c.g), Quantize(c.b), Quantize(c.a));
         }
 
         private void CheckBlock(int x, int y, int blockWidth, int blockHeight)
@@ -258,65 +179,12 @@ namespace UnityEngine
                 }
             }
         }
-
-        public Color32[] GetPixels32()
-        {
-            var result = new Color32[_pixels.Length];
-            for (int i = 0; i < _pixels.Length; i++)
-            {
-                var c = _pixels[i];
-                result[i] = new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-            }
-
-            return result;
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            if (colors == null || colors.Length < _pixels.Length)
-            {
-                throw new ArgumentException("Array size must be at least width*height.");
-            }
-
-            for (int i = 0; i < _pixels.Length; i++)
-            {
-                var c = colors[i];
-                _pixels[i] = Store(new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f));
-            }
-        }
-
-        private static byte ToByte(float v)
-        {
-            return (byte)Math.Round(Quantize(v) * 255f);
-        }
     }
 
     public sealed class Sprite : Object
     {
         private Sprite()
         {
-        }
-
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return Create(texture, rect, pivot, 100f);
-        }
-
-        // pivot is given relative to the rect (0..1) and kept in pixels, as Unity reports it.
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            return new Sprite
-            {
-                texture = texture,
-                rect = rect,
-                pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
-                pixelsPerUnit = pixelsPerUnit
-            };
         }
     }
 }

@@ -9,8 +9,7 @@ namespace VContainer
     public enum Lifetime
     {
         Transient,
-        Singleton,
-        Scoped
+        Singleton
     }
 
     [AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Field,
@@ -32,7 +31,6 @@ namespace VContainer
     public interface IObjectResolver : IDisposable
     {
         object Resolve(Type type);
-        bool TryResolve(Type type, out object resolved);
         void Inject(object instance);
     }
 
@@ -42,29 +40,11 @@ namespace VContainer
         {
             return (T)resolver.Resolve(typeof(T));
         }
-
-        public static bool TryResolve<T>(this IObjectResolver resolver, out T resolved)
-        {
-            if (resolver.TryResolve(typeof(T), out var obj))
-            {
-                resolved = (T)obj;
-                return true;
-            }
-            resolved = default;
-            return false;
-        }
-
-        public static T ResolveOrDefault<T>(this IObjectResolver resolver, T defaultValue = default)
-        {
-            return resolver.TryResolve(out T resolved) ? resolved : defaultValue;
-        }
     }
 
     public interface IContainerBuilder
     {
         T Register<T>(T registrationBuilder) where T : RegistrationBuilder;
-        void RegisterBuildCallback(Action<IObjectResolver> container);
-        bool Exists(Type type, bool includeInterfaceTypes = false, bool findParentScopes = false);
     }
 
     public class RegistrationBuilder
@@ -79,28 +59,12 @@ namespace VContainer
             Lifetime = lifetime;
         }
 
-        public RegistrationBuilder As<TInterface>()
-        {
-            return As(typeof(TInterface));
-        }
-
-        public RegistrationBuilder As<TInterface1, TInterface2>()
-        {
-            return As(typeof(TInterface1), typeof(TInterface2));
-        }
-
         public RegistrationBuilder As(params Type[] interfaceTypes)
         {
             foreach (var type in interfaceTypes)
             {
                 AddInterfaceType(type);
             }
-            return this;
-        }
-
-        public RegistrationBuilder AsSelf()
-        {
-            AddInterfaceType(ImplementationType);
             return this;
         }
 
@@ -135,76 +99,17 @@ namespace VContainer
         internal virtual bool EagerInject => false;
     }
 
-    internal sealed class InstanceRegistrationBuilder : RegistrationBuilder
-    {
-        private readonly object _instance;
-
-        public InstanceRegistrationBuilder(object instance) : base(instance.GetType(), Lifetime.Singleton)
-        {
-            _instance = instance;
-        }
-
-        internal override object Spawn(Container container)
-        {
-            return _instance;
-        }
-    }
-
-    internal sealed class FuncRegistrationBuilder : RegistrationBuilder
-    {
-        private readonly Func<IObjectResolver, object> _factory;
-
-        public FuncRegistrationBuilder(Func<IObjectResolver, object> factory, Type implementationType, Lifetime lifetime)
-            : base(implementationType, lifetime)
-        {
-            _factory = factory;
-        }
-
-        internal override object Spawn(Container container)
-        {
-            return _factory(container);
-        }
-    }
-
     public static class ContainerBuilderExtensions
     {
-        public static RegistrationBuilder Register<T>(this IContainerBuilder builder, Lifetime lifetime)
-        {
-            return builder.Register(typeof(T), lifetime);
-        }
-
-        public static RegistrationBuilder Register<TInterface, TImplement>(this IContainerBuilder builder, Lifetime lifetime)
-            where TImplement : TInterface
-        {
-            return builder.Register<TImplement>(lifetime).As<TInterface>();
-        }
-
         public static RegistrationBuilder Register(this IContainerBuilder builder, Type type, Lifetime lifetime)
         {
             return builder.Register(new RegistrationBuilder(type, lifetime));
-        }
-
-        public static RegistrationBuilder Register<TInterface>(this IContainerBuilder builder,
-            Func<IObjectResolver, TInterface> implementationConfiguration, Lifetime lifetime)
-        {
-            return builder.Register(new FuncRegistrationBuilder(r => implementationConfiguration(r), typeof(TInterface), lifetime));
-        }
-
-        public static RegistrationBuilder RegisterInstance<TInterface>(this IContainerBuilder builder, TInterface instance)
-        {
-            if (instance == null)
-            {
-                throw new VContainerException(typeof(TInterface), "RegisterInstance: the instance is null");
-            }
-            return builder.Register(new InstanceRegistrationBuilder(instance)).As(typeof(TInterface));
         }
     }
 
     public class ContainerBuilder : IContainerBuilder
     {
         internal readonly List<RegistrationBuilder> Builders = new List<RegistrationBuilder>();
-        private readonly List<Action<IObjectResolver>> _buildCallbacks = new List<Action<IObjectResolver>>();
-        internal Container Parent;
 
         public T Register<T>(T registrationBuilder) where T : RegistrationBuilder
         {
@@ -212,33 +117,12 @@ namespace VContainer
             return registrationBuilder;
         }
 
-        public void RegisterBuildCallback(Action<IObjectResolver> container)
-        {
-            _buildCallbacks.Add(container);
-        }
-
-        public bool Exists(Type type, bool includeInterfaceTypes = false, bool findParentScopes = false)
-        {
-            foreach (var b in Builders)
-            {
-                if (b.ImplementationType == type || (includeInterfaceTypes && b.InterfaceTypes != null && b.InterfaceTypes.Contains(type)))
-                {
-                    return true;
-                }
-            }
-            return findParentScopes && Parent != null && Parent.HasRegistration(type);
-        }
-
         public IObjectResolver Build()
         {
-            var container = new Container(Builders, Parent);
+            var container = new Container(Builders);
             foreach (var registration in container.Registrations.Where(r => r.Builder.EagerInject))
             {
                 container.ResolveRegistration(registration);
-            }
-            foreach (var callback in _buildCallbacks)
-            {
-                callback(container);
             }
             return container;
         }
@@ -255,13 +139,11 @@ namespace VContainer
     {
         internal readonly List<Registration> Registrations = new List<Registration>();
         private readonly Dictionary<Type, List<Registration>> _map = new Dictionary<Type, List<Registration>>();
-        private readonly Container _parent;
         private readonly HashSet<Registration> _resolving = new HashSet<Registration>();
         private readonly List<IDisposable> _disposables = new List<IDisposable>();
 
-        internal Container(IEnumerable<RegistrationBuilder> builders, Container parent)
+        internal Container(IEnumerable<RegistrationBuilder> builders)
         {
-            _parent = parent;
             foreach (var builder in builders)
             {
                 var registration = new Registration { Builder = builder };
@@ -278,11 +160,6 @@ namespace VContainer
                     list.Add(registration);
                 }
             }
-        }
-
-        internal bool HasRegistration(Type type)
-        {
-            return _map.ContainsKey(type) || (_parent != null && _parent.HasRegistration(type));
         }
 
         public object Resolve(Type type)
@@ -323,17 +200,13 @@ namespace VContainer
                     return true;
                 }
             }
-            if (_parent != null)
-            {
-                return _parent.TryResolve(type, out resolved);
-            }
             resolved = null;
             return false;
         }
 
         private List<object> CollectAll(Type elementType)
         {
-            var result = _parent != null ? _parent.CollectAll(elementType) : new List<object>();
+            var result = new List<object>();
             if (_map.TryGetValue(elementType, out var list))
             {
                 result.AddRange(list.Select(ResolveRegistration));
@@ -364,7 +237,7 @@ namespace VContainer
                 {
                     Inject(instance);
                 }
-                if (instance is IDisposable disposable && !(builder is InstanceRegistrationBuilder) && !_disposables.Contains(disposable))
+                if (instance is IDisposable disposable && !_disposables.Contains(disposable))
                 {
                     _disposables.Add(disposable);
                 }

@@ -12,22 +12,10 @@ namespace VContainer.Unity
         // Every component of these objects and their children (inactive ones too) is injected after the build.
         public List<GameObject> autoInjectGameObjects;
 
-        private static LifetimeScope _pendingParent;
-        private static Action<IContainerBuilder> _pendingInstallation;
-        private Action<IContainerBuilder> _extraInstallation;
-
         public IObjectResolver Container { get; private set; }
-        public LifetimeScope Parent { get; private set; }
 
         protected virtual void Awake()
         {
-            if (_pendingParent != null)
-            {
-                Parent = _pendingParent;
-                _extraInstallation = _pendingInstallation;
-                _pendingParent = null;
-                _pendingInstallation = null;
-            }
             if (autoRun)
             {
                 Build();
@@ -45,13 +33,8 @@ namespace VContainer.Unity
 
         public void Build()
         {
-            if (Parent != null && Parent.Container == null)
-            {
-                throw new VContainerException(Parent.GetType(), "The parent LifetimeScope has not been built");
-            }
-            var builder = new ContainerBuilder { Parent = Parent != null ? (Container)Parent.Container : null };
+            var builder = new ContainerBuilder();
             Configure(builder);
-            _extraInstallation?.Invoke(builder);
             Container = builder.Build();
             AutoInjectAll();
         }
@@ -71,31 +54,6 @@ namespace VContainer.Unity
             }
         }
 
-        public LifetimeScope CreateChild(Action<IContainerBuilder> installation = null)
-        {
-            return CreateChild<LifetimeScope>(installation);
-        }
-
-        public TScope CreateChild<TScope>(Action<IContainerBuilder> installation = null) where TScope : LifetimeScope
-        {
-            var childObject = new GameObject("LifetimeScope (Child)");
-            childObject.SetActive(false);
-            childObject.transform.SetParent(transform, false);
-            var child = childObject.AddComponent<TScope>();
-            _pendingParent = this;
-            _pendingInstallation = installation;
-            try
-            {
-                childObject.SetActive(true);
-            }
-            finally
-            {
-                _pendingParent = null;
-                _pendingInstallation = null;
-            }
-            return child;
-        }
-
         public void Dispose()
         {
             Container?.Dispose();
@@ -106,24 +64,10 @@ namespace VContainer.Unity
     public sealed class ComponentRegistrationBuilder : RegistrationBuilder
     {
         private readonly object _instance;
-        private readonly string _gameObjectName;
-        private Transform _parent;
 
         internal ComponentRegistrationBuilder(object instance) : base(instance.GetType(), Lifetime.Singleton)
         {
             _instance = instance;
-        }
-
-        internal ComponentRegistrationBuilder(Type implementationType, Lifetime lifetime, string gameObjectName)
-            : base(implementationType, lifetime)
-        {
-            _gameObjectName = gameObjectName;
-        }
-
-        public ComponentRegistrationBuilder UnderTransform(Transform parent)
-        {
-            _parent = parent;
-            return this;
         }
 
         internal override object Spawn(Container container)
@@ -132,11 +76,7 @@ namespace VContainer.Unity
             {
                 return _instance;
             }
-            var go = new GameObject(_gameObjectName ?? ImplementationType.Name);
-            if (_parent != null)
-            {
-                go.transform.SetParent(_parent, false);
-            }
+            var go = new GameObject(ImplementationType.Name);
             return go.AddComponent(ImplementationType);
         }
 
@@ -155,12 +95,6 @@ namespace VContainer.Unity
                 throw new VContainerException(typeof(TInterface), "RegisterComponent: the component is null");
             }
             return builder.Register(new ComponentRegistrationBuilder(component)).As(typeof(TInterface));
-        }
-
-        public static ComponentRegistrationBuilder RegisterComponentOnNewGameObject<T>(this IContainerBuilder builder,
-            Lifetime lifetime, string newGameObjectName = null) where T : Component
-        {
-            return builder.Register(new ComponentRegistrationBuilder(typeof(T), lifetime, newGameObjectName));
         }
     }
 
