@@ -104,10 +104,7 @@ namespace NORDEVEX
 
         public void PlayCharacterSound(CharacterSoundID soundID)
         {
-            var sound = characterData.audios.Find(x => x.soundID == soundID);
-            if (sound == null || sound.bundle.audioClips.Count == 0)
-                return;
-            audioSource.PlayOneShot(sound.bundle.audioClips[UnityEngine.Random.Range(0, sound.bundle.audioClips.Count)], sound.bundle.volume);
+            GameService.PlayBundle(audioSource, characterData.audios.Find(x => x.soundID == soundID)?.bundle);
         }
 
         // Members that nothing in this part of the program calls.

@@ -60,12 +60,17 @@ namespace NORDEVEX
         public void PlayUISound(GameSoundID soundID) => Play(soundID);
         public void PlaySFXSound(GameSoundID soundID) => Play(soundID);
 
-        private void Play(GameSoundID soundID)
+        private void Play(GameSoundID soundID) => PlayBundle(audioSource, sounds.Find(x => x.soundID == soundID)?.bundle);
+
+        /// <summary>
+        /// Plays one clip of the bundle, picked at random, at the bundle's volume; no bundle or an
+        /// empty one plays nothing.
+        /// </summary>
+        internal static void PlayBundle(AudioSource source, AudioBundle bundle)
         {
-            var sound = sounds.Find(x => x.soundID == soundID);
-            if (sound == null || sound.bundle.audioClips.Count == 0)
+            if (bundle == null || bundle.audioClips.Count == 0)
                 return;
-            audioSource.PlayOneShot(sound.bundle.audioClips[UnityEngine.Random.Range(0, sound.bundle.audioClips.Count)], sound.bundle.volume);
+            source.PlayOneShot(bundle.audioClips[UnityEngine.Random.Range(0, bundle.audioClips.Count)], bundle.volume);
         }
 
         public float4 GetLevelLayoutRect() => levelLayoutRect;
