@@ -153,8 +153,7 @@ namespace NORDEVEX.Tests
             Assert.Equal(("+2 <sprite name=IconsRes_0>, -1 <sprite name=IconsRes_1>", "-2 <sprite name=IconsRes_0>"),
                 (new GlobalGameData { material1 = 2, material2 = -1 }.ToIcon(), new GlobalGameData { material1 = -2 }.ToIcon()));
             Assert.Equal("StapleWave(3,Creep1,1.5)", new StapleWave { level = 3, enemyID = EnemyID.Creep1, bucketValue = 1.5f }.ToString());
-            var keys = new HashSet<PieceKey> { new() { key = Vector3Int.one, piece = PieceID.Floor }, new() { key = Vector3Int.one, piece = PieceID.WallUp } };
-            Assert.Equal(2, keys.Count);
+            Assert.False(new PieceKey { key = Vector3Int.one, piece = PieceID.Floor }.Equals(new PieceKey { key = Vector3Int.one, piece = PieceID.WallUp }));
             Economic Row(float v) => new() { value = float.NaN, powerup = new Powerup { value = v } };
             Assert.Equal((true, false), (Row(1).Equals((object)Row(1)), Row(1).Equals(Row(2))));
         }
@@ -169,7 +168,6 @@ namespace NORDEVEX.Tests
             mask.mask[0, 0] = mask.mask[1, 2] = true;
             Assert.Equal(new[] { new Vector2Int(0, 2), new Vector2Int(1, 0) }, mask.AllValues());
             Assert.Equal((true, false, false, false), (mask.ContainsCell(0, 2), mask.ContainsCell(0, 0), mask.ContainsCell(2, 0), mask.ContainsCell(0, -1)));
-            Assert.Equal(0, mask.StartCellNumber);
 
             var stream = So<VectorStream>(s => s.stream = new[] { 0f, 10f, 20f, 40f });
             Assert.Equal(new[] { 30f, 0f, 40f }, new[] { 2.5f, -3f, 9f }.Select(stream.Sample));

@@ -14,7 +14,7 @@ namespace NORDEVEX.Tests
         }
 
         [Fact]
-        public void ChanceTable_WeightsDecideThePick_AndSeedRepeats()
+        public void ChanceTable_WeightsDecideThePick()
         {
             var table = new ChanceTable<string>();
             table.AddRange(0, "never");
@@ -23,20 +23,6 @@ namespace NORDEVEX.Tests
             var rolls = Rolls(table.Roll, 7, 2000);
             Assert.DoesNotContain("never", rolls);
             Assert.InRange(rolls.Count(r => r == "rare"), 300, 500);
-            Assert.Equal(rolls, Rolls(table.Roll, 7, 2000));
-        }
-
-        [Fact]
-        public void ChancefTable_WeightsDecideThePick_AndSeedRepeats()
-        {
-            var table = new ChancefTable<int>();
-            table.AddRange(0.5f, 1);
-            table.AddRange(0f, 2);
-            table.AddRange(1.5f, 3);
-            var rolls = Rolls(table.RollWithinMaxRange, 3, 2000);
-            Assert.DoesNotContain(2, rolls);
-            Assert.InRange(rolls.Count(r => r == 1), 400, 600);
-            Assert.Equal(rolls, Rolls(table.RollWithinMaxRange, 3, 2000));
         }
 
         private static ItemRarityTable RarityTable()

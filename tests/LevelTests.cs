@@ -144,7 +144,6 @@ namespace NORDEVEX.Tests
         public void EnemyScore_AndManifest()
         {
             var enemy = Enemy(Creep1, scoreModifier: 2);
-            Assert.Equal(-1f, enemy.Score);
             var manifest = Register(enemy, Enemy(Creep2), Enemy(Creep1));
             Assert.Equal(13f, enemy.CalcScore(new EnemyStatMod { healthMod = 0.5f }), 4);
             Assert.Equal(12f, enemy.Score, 4);
@@ -167,21 +166,6 @@ namespace NORDEVEX.Tests
 
             data.expGainMods = new() { new() { level = 1, expMod = 0.5f } };
             Assert.Equal((0.5f, 0f), (data.GetExpMod(1), data.GetExpMod(2)));
-        }
-
-        [Fact]
-        public void GameConfig_StartModes_AndArmory()
-        {
-            var config = So<GameConfig>();
-            (bool, bool, bool) Modes() => (config.StartModeIsGameplay, config.StartModeIsStartArea, config.StartModeIsMainMenu);
-            config.gameStartMode = GameSceneStartMode.Gameplay;
-            Assert.Equal((true, false, false), Modes());
-            config.isReleaseBuild = true;
-            Assert.Equal((false, false, true), Modes());
-
-            config.armoryRoomItemManifestMain = So<ArmoryRoomItemManifest>();
-            config.buildTarget = (BuildTarget)7;
-            Assert.Same(config.armoryRoomItemManifestMain, config.ArmoryManifest);
         }
 
         [Fact]

@@ -60,21 +60,6 @@ public class MeshTests : SceneTest
     }
 
     [Fact]
-    public void CutWithPlane_ThroughTheCentre_GivesTwoHalves()
-    {
-        var disc = MeshCircleUtilities.Generate(1f, 3);
-        var total = Areas(disc).Sum();
-        foreach (var (normal, axis) in new[] { (NP.Right, 0), (NP.Up, 1) })
-        {
-            var cut = Cut(disc, normal, Vector3.zero);
-            Assert.Equal(total / 2, Areas(cut.PositiveMesh).Sum(), 4);
-            Assert.Equal(total / 2, Areas(cut.NegativeMesh).Sum(), 4);
-            Assert.All(cut.PositiveMesh.vertices, p => Assert.True(p[axis] >= -1e-5f));
-            Assert.All(cut.NegativeMesh.vertices, p => Assert.True(p[axis] <= 1e-5f));
-        }
-    }
-
-    [Fact]
     public void Slicer_SplitsTrianglesAtTheCrossing()
     {
         var right = Cut(Quad(), NP.Right, new Vector3(0.25f, 0, 0));

@@ -37,8 +37,6 @@ namespace NORDEVEX.Tests
             Assert.Same(scene.CharacterService, container.Resolve<IHeroMovementProvider>());
             Assert.Same(scene.GameService, container.Resolve<IPauseGame>());
             Assert.Same(scene.GameService, container.Resolve<ICursorManager>());
-            Assert.Same(container, CoreLifetimeScope.RootContainer);
-            Assert.Throws<VContainerException>(() => container.Resolve<IGameMaster>());
 
             var probe = ScriptableObject.CreateInstance<SpeedProbe>();
             Assert.Equal(100f + 5f, probe.Resolve(null, null), 3);

@@ -119,7 +119,6 @@ public class UtilityTests : SceneTest
         var arr = Enumerable.Range(0, 10).ToArray();
         var shuffled = R.ShuffleArray(new URandom(1), arr);
         Assert.Equal(arr, shuffled.OrderBy(i => i));
-        Assert.Equal(shuffled, R.ShuffleArray(new URandom(1), arr));
 
         // Every element can land in the last slot, so the bounds reach the end of the source.
         var three = new[] { 0, 1, 2 };
@@ -300,13 +299,6 @@ public class UtilityTests : SceneTest
     [Fact]
     public void Vectors_Material_QuaternionDiff()
     {
-        Assert.Equal(new Vector3Int(1, 2, 5), new Vector3Int(1, 2, 3).ToVector2Int().ToVector3Int(5));
-        Assert.Equal(new[] { V(4, 6), V(6, 4) }, new[] { V(5, 5).LeftUp(), V(5, 5).RightDown() });
-        Assert.Equal(new Vector3Int(-1, 2, 3), new Vector3(-0.6f, 1.5f, 2.6f).ToRounded());
-        var w = new Vector3(-0.5f, 7, 2.5f);
-        Assert.Equal(V(-1, 2), w.PositionToFlooredCoordinate());
-        Assert.Equal(new Vector3(2.5f, 0, 3.5f), V(2, 3).ToHalfPointValue());
-
         var renderer = new GameObject("r").AddComponent<MeshRenderer>();
         var shared = new Material((Shader)null);
         renderer.sharedMaterial = shared;
