@@ -29,20 +29,15 @@ namespace NORDEVEX
         }
 
         /// <summary>
-        /// Registers each class marked with AutoContainerRegister as the interfaces it implements,
-        /// as one instance; a marked component is the one this scope's objects hold.
+        /// Registers each component marked with AutoContainerRegister, the one this scope's objects
+        /// hold, as the interfaces it implements.
         /// </summary>
         protected override void Configure(IContainerBuilder builder)
         {
             var types = typeof(CoreLifetimeScope).Assembly.GetTypes()
                 .Where(type => type.IsDefined(typeof(AutoContainerRegisterAttribute), false));
             foreach (var type in types)
-            {
-                if (typeof(Component).IsAssignableFrom(type))
-                    builder.RegisterComponent(GetComponentInChildren(type, true)).AsImplementedInterfaces();
-                else
-                    builder.Register(type, Lifetime.Singleton).AsImplementedInterfaces();
-            }
+                builder.RegisterComponent(GetComponentInChildren(type, true)).AsImplementedInterfaces();
         }
     }
 }

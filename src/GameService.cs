@@ -76,12 +76,6 @@ namespace NORDEVEX
         public float4 GetLevelLayoutRect() => levelLayoutRect;
         public void SetLevelLayoutRect(float4 rect) => levelLayoutRect = rect;
 
-        public bool IsWithinLevelLayout(float3 position)
-        {
-            return position.x >= levelLayoutRect.x && position.x <= levelLayoutRect.x + levelLayoutRect.z
-                && position.z >= levelLayoutRect.y && position.z <= levelLayoutRect.y + levelLayoutRect.w;
-        }
-
         public float3 ClampPosition(float3 position)
         {
             position.x = math.clamp(position.x, levelLayoutRect.x, levelLayoutRect.x + levelLayoutRect.z);
@@ -128,6 +122,7 @@ namespace NORDEVEX
         bool IGameStateProvider.ShouldShowHUD => throw new NotSupportedException();
         int IGameStateProvider.GetCurrentGraphicQuality() => throw new NotSupportedException();
         bool IGameStateProvider.IsVfxHighQuality() => throw new NotSupportedException();
+        bool ILevelLayoutProvider.IsWithinLevelLayout(float3 position) => throw new NotSupportedException();
         void IGameStateProvider.ReloadCharacter(bool emitCharacterLoadEvent, bool destroyCurrentHero, bool spawnAtPreviousHeroLocation) => throw new NotSupportedException();
         public event Action OnRunStart;
         public event Action OnRunEnd;

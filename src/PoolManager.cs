@@ -31,12 +31,9 @@ namespace NORDEVEX
 
         public Object RetrieveObject(Vector3 position, Quaternion rotation)
         {
-            while (_free.Count > 0)
+            if (_free.Count > 0)
             {
                 var pooled = _free.Pop();
-                // A pooled instance destroyed by something else is skipped.
-                if (pooled == null)
-                    continue;
                 pooled.transform.position = position;
                 pooled.transform.rotation = rotation;
                 pooled.SetActive(true);
@@ -53,10 +50,8 @@ namespace NORDEVEX
         /// </summary>
         internal static void ReturnToPool(GameObject instance)
         {
-            if (instance == null || !PoolOfInstance.TryGetValue(instance, out var pool))
-                return;
             instance.SetActive(false);
-            pool._free.Push(instance);
+            PoolOfInstance[instance]._free.Push(instance);
         }
     }
 }

@@ -3,7 +3,8 @@ using System;
 namespace NORDEVEX
 {
     /// <summary>
-    /// A seeded random source: the same seed gives the same sequence. Upper bounds are inclusive.
+    /// A seeded random source: the same seed gives the same sequence. Integer upper bounds are
+    /// inclusive, float ones exclusive.
     /// </summary>
     public class URandom
     {
@@ -31,7 +32,9 @@ namespace NORDEVEX
 
         public float NextFloat(float min, float max)
         {
-            return min + (float)_random.NextDouble() * (max - min);
+            // The float rounding can reach max itself; a roll stays below it.
+            float value = min + (float)_random.NextDouble() * (max - min);
+            return value < max ? value : min;
         }
     }
 }

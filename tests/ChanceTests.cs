@@ -94,7 +94,8 @@ namespace NORDEVEX.Tests
             bundle.musicClips = new List<MusicClip> { quiet };
             Assert.Same(quiet, bundle.Pick(new URandom(1)));
             bundle.musicClips.Add(loud);
-            Assert.All(Rolls(bundle.Pick, 5, 100), clip => Assert.Same(loud, clip));
+            // Seed 20844's 205th float rounds up to the total weight; the roll must still land.
+            Assert.All(Rolls(bundle.Pick, 20844, 205), clip => Assert.Same(loud, clip));
         }
     }
 }
