@@ -15,13 +15,6 @@ namespace NORDEVEX.Tests
 
         public CatalogueTests() => CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 
-        static T So<T>(Action<T> set = null) where T : ScriptableObject
-        {
-            var so = ScriptableObject.CreateInstance<T>();
-            set?.Invoke(so);
-            return so;
-        }
-
         [Fact]
         public void PassiveData_RowsPricesKeys_AndPowerUpList()
         {

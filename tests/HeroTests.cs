@@ -1,6 +1,4 @@
-using System;
 using System.Collections;
-using System.IO;
 using System.Linq;
 using NORDEVEX.FSM;
 using NORDEVEX.Host;
@@ -28,15 +26,6 @@ namespace NORDEVEX.Tests
         private Material Mat => body.sharedMaterial;
 
         private static void Run(float seconds) => FrameLoop.RunSeconds(seconds, HostScene.FrameTime);
-
-        private static string Logged(Action act)
-        {
-            var (log, old) = (new StringWriter(), Debug.Output);
-            Debug.Output = log;
-            try { act(); }
-            finally { Debug.Output = old; }
-            return log.ToString();
-        }
 
         [Fact]
         public void Die_FallsWithDustShakeAndSound_CompletesAfterTimeDeath_WhileTheCameraHolds()

@@ -44,7 +44,7 @@ public class ItemTests : SceneTest
     {
         var item = Item<D>();
         (item.width, item.height) = (3, 2);
-        item.mask = New<ScriptableMask>();
+        item.mask = So<ScriptableMask>();
         item.mask.mask = new bool[3, 2];
         item.mask.mask[0, 1] = true;
         var at = new V(4, 4);
@@ -145,7 +145,7 @@ public class ItemTests : SceneTest
     public void ItemFilter_WhitelistFirst_ThenAccessoryBan_RejectRules_AndWeaponTags()
     {
         ItemTag blade = Tag("Blade"), cursed = Tag("Cursed");
-        var filter = New<ItemFilter>();
+        var filter = So<ItemFilter>();
         var ring = Item<D>();
         ring.ItemID = ItemID.Sword1;
         W sword = Weapon("Sword", ItemID.Sword3, blade), staff = Weapon("Staff", 0), axe = Weapon("Axe_Old", 0, blade),
@@ -168,7 +168,7 @@ public class ItemTests : SceneTest
     [Fact]
     public void Manifest_SortsFindsAndListsWeaponComponents()
     {
-        var manifest = New<InventoryItemManifest>();
+        var manifest = So<InventoryItemManifest>();
         W weapon = Weapon("W", ItemID.Sword2), part = Weapon("P", ItemID.Sword3);
         var ring = Item<D>();
         ring.ItemID = ItemID.Sword1;
@@ -204,12 +204,12 @@ public class ItemTests : SceneTest
     [Fact]
     public void BonusPowerUpRuntimeTypes_Equality()
     {
-        var resolver = New<SetBonusResolver>();
+        var resolver = So<SetBonusResolver>();
         var item = new InstancedItem(Item<D>());
         BonusPowerUpRuntimeType Key(DynamicPowerUpResolver r, InstancedItem i) => new BonusPowerUpRuntimeDynamicResolverType(r, i);
         BonusPowerUpRuntimeType Perk(bool on, K k) => new BonusPowerUpRuntimeCharacterPerkType(on, k);
         var (key, perk) = (Key(resolver, item), Perk(true, K.ForbidStat));
-        Assert.Equal((true, false, false), (key.Equals(Key(resolver, item)), key.Equals(Key(resolver, new(item.ItemData))), key.Equals(Key(New<SetBonusResolver>(), item))));
+        Assert.Equal((true, false, false), (key.Equals(Key(resolver, item)), key.Equals(Key(resolver, new(item.ItemData))), key.Equals(Key(So<SetBonusResolver>(), item))));
         Assert.Equal((true, false, false, false), (perk.Equals(Perk(true, K.ForbidStat)), perk.Equals(Perk(false, K.ForbidStat)),
             perk.Equals(Perk(true, K.None)), perk.Equals(key)));
     }

@@ -10,8 +10,6 @@ namespace NORDEVEX.Tests
 {
     public class LevelTests : SceneTest
     {
-        static T So<T>() where T : ScriptableObject => ScriptableObject.CreateInstance<T>();
-
         static EnemyConfig Cfg(EnemyID id, SpawnMode mode, int n, float dur = 0, float burst = 1) =>
             new EnemyConfig { enemyID = id, enemySpawnMode = mode, maxNumbers = n, spawnDuration = dur, burstInterval = burst };
 

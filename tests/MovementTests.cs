@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using NORDEVEX.Host;
 using UnityEngine;
@@ -17,13 +16,6 @@ namespace NORDEVEX.Tests
             dust = scene.Hero.GetComponent<DustTrailEmitter>();
             HostScene.Set(dust, "emitDistanceJitter", 0f);
             HostScene.Set(scene.Hero.GetComponent<MovementSFXEmitter>(), "emitDistanceJitter", 0f);
-        }
-
-        private static void Hold(float horizontal, float vertical, int frames)
-        {
-            Input.SetAxisRaw("Horizontal", horizontal);
-            Input.SetAxisRaw("Vertical", vertical);
-            FrameLoop.Run(frames, HostScene.FrameTime);
         }
 
         private GameObject[] LiveDust()
@@ -58,18 +50,8 @@ namespace NORDEVEX.Tests
         [Fact]
         public void MovementSFX_PlaysTheWalkSoundThroughTheActor()
         {
-            var log = new StringWriter();
-            var output = Debug.Output;
-            Debug.Output = log;
-            try
-            {
-                Hold(0, 1, 50);
-            }
-            finally
-            {
-                Debug.Output = output;
-            }
-            Assert.Equal(5, log.ToString().Split('\n').Count(l => l.StartsWith("[audio] hero_walk")));
+            var log = Logged(() => Hold(0, 1, 50));
+            Assert.Equal(5, log.Split('\n').Count(l => l.StartsWith("[audio] hero_walk")));
         }
 
         [Fact]

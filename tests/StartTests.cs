@@ -14,13 +14,6 @@ namespace NORDEVEX.Tests
             scene = HostScene.Build();
         }
 
-        private static void Hold(float horizontal, float vertical, int frames)
-        {
-            Input.SetAxisRaw("Horizontal", horizontal);
-            Input.SetAxisRaw("Vertical", vertical);
-            FrameLoop.Run(frames, HostScene.FrameTime);
-        }
-
         private class SpeedProbe : DynamicPowerUpResolver
         {
             public override float Resolve(ICharacterStatProvider statProvider, IHeroMovementProvider moveProvider, InstancedItem affected, InstancedItem source)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -31,18 +30,16 @@ public class StatTests : SceneTest
         public float GetBonusPowerUpRunTime(P id, bool perk) => id == P.Damage && perk ? 3 : 0;
     }
 
-    internal static T New<T>() where T : ScriptableObject => ScriptableObject.CreateInstance<T>();
-
     internal static ItemTag Tag(string id, params PowerUpTuple[] setBonuses)
     {
-        var tag = New<ItemTag>();
+        var tag = So<ItemTag>();
         (tag.Id, tag.name, tag.setBonuses) = (id, id, setBonuses.ToList());
         return tag;
     }
 
     internal static T Item<T>(params ItemTag[] tags) where T : InventoryItemData
     {
-        var item = New<T>();
+        var item = So<T>();
         (item.tags, item.metaTags, item.powerups) = (tags.ToList(), new(), new());
         return item;
     }
@@ -55,7 +52,7 @@ public class StatTests : SceneTest
 
     private static CharacterData Character(params CharacterPerk[] perks)
     {
-        var data = New<CharacterData>();
+        var data = So<CharacterData>();
         data.perks = perks.ToList();
         return data;
     }
@@ -134,9 +131,9 @@ public class StatTests : SceneTest
     {
         ItemTag a = Tag("A"), b = Tag("B"), c = Tag("C");
         var dynamic = Item<InventoryItemData>(b);
-        var resolver = New<SetBonusResolver>();
+        var resolver = So<SetBonusResolver>();
         (resolver.dynamicTag, dynamic.nativeResolvers) = (b, new() { resolver });
-        var provider = new TagBonusProvider(New<TagManifest>());
+        var provider = new TagBonusProvider(So<TagManifest>());
         provider.UpdateBonus(new[] { Inst(1, 0.5f, a, b), Inst(2, 0, a), new InstancedItem(dynamic) });
         Assert.Equal((5, 4, 0), (provider.GetValue(a), provider.GetValue(b), provider.GetValue(c)));
         Assert.Equal((true, 0.5f, false), (provider.ContainTagIncreaseBonus(a, out var effectiveness), effectiveness, provider.ContainTagIncreaseBonus(c, out _)));
@@ -148,11 +145,11 @@ public class StatTests : SceneTest
     public void ApplyBonus_ScalesByItemPerkAndGlobalEffectiveness()
     {
         var a = Tag("A", Tier(P.Damage, 10), Tier(P.Armor, 4, P.Luck, 2));
-        SetBonusResolver perkTag = New<SetBonusResolver>(), perkAll = New<SetBonusResolver>();
+        SetBonusResolver perkTag = So<SetBonusResolver>(), perkAll = So<SetBonusResolver>();
         (perkTag.gate, perkTag.bonus, perkTag.tags, perkAll.bonus) = (1, 0.2f, new() { a }, 0.1f);
         var character = Character(new() { perkType = K.PowerUpDynamicResolver, resolver = perkTag }, new() { perkType = K.DynamicConvertStatToStatResolver, resolver = perkAll },
-            new() { perkType = K.PowerUpStatic, resolver = perkTag }, new() { perkType = K.PowerUpDynamicResolver, resolver = New<SetBonusResolver>() });
-        var provider = new TagBonusProvider(New<TagManifest>());
+            new() { perkType = K.PowerUpStatic, resolver = perkTag }, new() { perkType = K.PowerUpDynamicResolver, resolver = So<SetBonusResolver>() });
+        var provider = new TagBonusProvider(So<TagManifest>());
         var stat = Apply(provider, character, new[] { Inst(0, 0, a), Inst(0, 0, a) }, out int maxed);
         Assert.Equal((0, 13f), (maxed, R(stat.damage)));
         Assert.Equal((true, 0.2f), (provider.ContainTagIncreaseBonus(a, out var effectiveness), effectiveness));
@@ -166,19 +163,19 @@ public class StatTests : SceneTest
     {
         ItemTag one = Tag("One", Tier(P.Damage, 10)), two = Tag("Two", Tier(P.Armor, 1), Tier(P.Armor, 5)), none = Tag("None");
         var items = Enumerable.Range(0, 4).Select(_ => Inst(0, 0, one, two, none)).Append(Inst(0, 0, one)).ToList();
-        var provider = new TagBonusProvider(New<TagManifest>());
+        var provider = new TagBonusProvider(So<TagManifest>());
         var stat = Apply(provider, Character(), items.Take(2), out int maxed);
         Assert.Equal((1, 10f, 1f), (maxed, stat.damage, stat.armor));
         stat = Apply(provider, Character(), items, out maxed);
         Assert.Equal((1, 0f, 5f), (maxed, stat.damage, stat.armor));
 
-        var (log, old) = (new StringWriter(), Debug.Output);
-        Debug.Output = log;
-        provider.InspectBonuses();
-        provider.UpdateBonus(items.Take(3));
-        provider.InspectBonuses();
-        Debug.Output = old;
-        Assert.StartsWith("SetBonus Two (ItemTag) count 3", Assert.Single(log.ToString().Split('\n', System.StringSplitOptions.RemoveEmptyEntries)));
+        var log = Logged(() =>
+        {
+            provider.InspectBonuses();
+            provider.UpdateBonus(items.Take(3));
+            provider.InspectBonuses();
+        });
+        Assert.StartsWith("SetBonus Two (ItemTag) count 3", Assert.Single(log.Split('\n', System.StringSplitOptions.RemoveEmptyEntries)));
     }
 
     [Fact]
