@@ -1,14 +1,11 @@
 // Stand-in for VContainer.Unity (LifetimeScope, component registration, GameObject injection) (VContainer), written for this build; not VContainer's code.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace VContainer.Unity
 {
-    public class LifetimeScope : MonoBehaviour, IDisposable
+    public class LifetimeScope : MonoBehaviour
     {
-        public bool autoRun = true;
-
         // Every component of these objects and their children (inactive ones too) is injected after the build.
         public List<GameObject> autoInjectGameObjects;
 
@@ -16,15 +13,7 @@ namespace VContainer.Unity
 
         protected virtual void Awake()
         {
-            if (autoRun)
-            {
-                Build();
-            }
-        }
-
-        protected virtual void OnDestroy()
-        {
-            Dispose();
+            Build();
         }
 
         protected virtual void Configure(IContainerBuilder builder)
@@ -47,17 +36,8 @@ namespace VContainer.Unity
             }
             foreach (var target in autoInjectGameObjects)
             {
-                if (target != null)
-                {
-                    Container.InjectGameObject(target);
-                }
+                Container.InjectGameObject(target);
             }
-        }
-
-        public void Dispose()
-        {
-            Container?.Dispose();
-            Container = null;
         }
     }
 
@@ -70,31 +50,17 @@ namespace VContainer.Unity
             _instance = instance;
         }
 
-        internal override object Spawn(Container container)
+        internal override object Spawn()
         {
-            if (_instance != null)
-            {
-                return _instance;
-            }
-            var go = new GameObject(ImplementationType.Name);
-            return go.AddComponent(ImplementationType);
+            return _instance;
         }
-
-        internal override bool InjectSpawned => true;
-
-        // A registered existing component is injected when the container is built.
-        internal override bool EagerInject => _instance != null;
     }
 
     public static class ContainerBuilderUnityExtensions
     {
         public static RegistrationBuilder RegisterComponent<TInterface>(this IContainerBuilder builder, TInterface component)
         {
-            if (component == null || (component is UnityEngine.Object unityObject && unityObject == null))
-            {
-                throw new VContainerException(typeof(TInterface), "RegisterComponent: the component is null");
-            }
-            return builder.Register(new ComponentRegistrationBuilder(component)).As(typeof(TInterface));
+            return builder.Register(new ComponentRegistrationBuilder(component));
         }
     }
 
