@@ -8,24 +8,18 @@ namespace DG.Tweening
 {
     public enum Ease
     {
-        Unset = 0,
         Linear = 1,
         OutQuad = 6
     }
 
     public static class DOTween
     {
-        public static float timeScale = 1f;
-        public static Ease defaultEaseType = Ease.OutQuad;
-        public static bool defaultAutoKill = true;
-
         // Tweens updated by ManualUpdate; tweens nested in a Sequence are updated by it instead.
         private static readonly List<Tween> Roots = new List<Tween>();
 
         public static Sequence Sequence()
         {
             var s = new Sequence();
-            s.autoKill = defaultAutoKill;
             Roots.Add(s);
             return s;
         }
@@ -35,33 +29,14 @@ namespace DG.Tweening
             return Add(new ValueTweener<float>(() => getter(), v => setter(v), endValue, duration, (a, b, t) => a + (b - a) * t));
         }
 
-        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-        {
-            return Add(new ValueTweener<Vector3>(() => getter(), v => setter(v), endValue, duration, LerpVector3));
-        }
-
         public static int KillAll(bool complete = false)
         {
             var all = Roots.ToArray();
-            int killed = 0;
             foreach (var t in all)
             {
-                if (!t.active)
-                {
-                    continue;
-                }
-                if (complete)
-                {
-                    t.Goto(t.duration, false);
-                }
-                if (t.active)
-                {
-                    DoKill(t);
-                }
-                killed++;
+                DoKill(t);
             }
-            Roots.Clear();
-            return killed;
+            return all.Length;
         }
 
         // Called by the stand-in frame loop every frame (in real DOTween this updates UpdateType.Manual tweens).
@@ -69,18 +44,12 @@ namespace DG.Tweening
         {
             foreach (var t in Roots.ToArray())
             {
-                if (!t.active || !t.isPlaying || t.isComplete)
-                {
-                    continue;
-                }
-                float delta = deltaTime * timeScale * t.timeScale;
-                t.Goto(t.position + delta, true);
+                t.Goto(t.position + deltaTime);
             }
         }
 
         internal static Tweener Add(Tweener t)
         {
-            t.autoKill = defaultAutoKill;
             Roots.Add(t);
             return t;
         }
@@ -92,17 +61,8 @@ namespace DG.Tweening
 
         internal static void DoKill(Tween t)
         {
-            if (!t.active)
-            {
-                return;
-            }
             t.active = false;
-            t.isPlaying = false;
             Roots.Remove(t);
-            if (t is Sequence s)
-            {
-                s.KillNested();
-            }
         }
 
         internal static Vector3 LerpVector3(Vector3 a, Vector3 b, float t)
@@ -113,34 +73,12 @@ namespace DG.Tweening
         internal static Quaternion SlerpQuaternion(Quaternion a, Quaternion b, float t)
         {
             double dot = (double)a.x * b.x + (double)a.y * b.y + (double)a.z * b.z + (double)a.w * b.w;
-            double bx = b.x, by = b.y, bz = b.z, bw = b.w;
-            if (dot < 0)
-            {
-                dot = -dot;
-                bx = -bx;
-                by = -by;
-                bz = -bz;
-                bw = -bw;
-            }
-            double wa, wb;
-            if (dot > 0.9995)
-            {
-                wa = 1 - t;
-                wb = t;
-            }
-            else
-            {
-                double theta = Math.Acos(Math.Min(1.0, dot));
-                double sin = Math.Sin(theta);
-                wa = Math.Sin((1 - t) * theta) / sin;
-                wb = Math.Sin(t * theta) / sin;
-            }
-            double x = a.x * wa + bx * wb, y = a.y * wa + by * wb, z = a.z * wa + bz * wb, w = a.w * wa + bw * wb;
+            double theta = Math.Acos(dot);
+            double sin = Math.Sin(theta);
+            double wa = Math.Sin((1 - t) * theta) / sin;
+            double wb = Math.Sin(t * theta) / sin;
+            double x = a.x * wa + b.x * wb, y = a.y * wa + b.y * wb, z = a.z * wa + b.z * wb, w = a.w * wa + b.w * wb;
             double len = Math.Sqrt(x * x + y * y + z * z + w * w);
-            if (len < 1e-12)
-            {
-                return b;
-            }
             return new Quaternion((float)(x / len), (float)(y / len), (float)(z / len), (float)(w / len));
         }
     }
@@ -150,11 +88,7 @@ namespace DG.Tweening
     {
         internal static float Evaluate(Ease ease, float time, float duration)
         {
-            if (duration <= 0f)
-            {
-                return 1f;
-            }
-            double x = Math.Max(0.0, Math.Min(1.0, time / (double)duration));
+            double x = time / (double)duration;
             return (float)Evaluate(ease, x);
         }
 
@@ -162,8 +96,6 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.Linear: return x;
-                case Ease.Unset:
                 case Ease.OutQuad: return 1 - (1 - x) * (1 - x);
                 default: return x;
             }

@@ -8,18 +8,13 @@ namespace DG.Tweening
 
     public abstract class Tween
     {
-        public float timeScale = 1f;
-        public object target;
-        public TweenCallback onPlay;
         public TweenCallback onComplete;
 
         internal float duration;
         internal float position;
         internal bool active = true;
-        internal bool isPlaying = true;
         internal bool isComplete;
         internal bool startupDone;
-        internal bool autoKill = true;
         internal Ease easeType;
         internal Sequence sequenceParent;
 
@@ -29,41 +24,26 @@ namespace DG.Tweening
         }
 
         // Writes the values for the given position (0..duration).
-        internal abstract void Apply(float pos, bool withCallbacks);
+        internal abstract void Apply(float pos);
 
-        internal void Goto(float to, bool withCallbacks)
+        internal void Goto(float to)
         {
             if (!active)
             {
-                return;
-            }
-            if (target is UnityEngine.Object unityTarget && unityTarget == null)
-            {
-                // Safe mode: a tween whose target was destroyed is killed silently.
-                DOTween.DoKill(this);
                 return;
             }
             if (!startupDone)
             {
                 startupDone = true;
                 Startup();
-                onPlay?.Invoke();
             }
-            position = Math.Max(0f, Math.Min(to, duration));
-            Apply(position, withCallbacks);
-            if (!active)
-            {
-                return;
-            }
-            if (position >= duration && !isComplete)
+            position = Math.Min(to, duration);
+            Apply(position);
+            if (position >= duration)
             {
                 isComplete = true;
-                if (sequenceParent == null)
-                {
-                    isPlaying = false;
-                }
                 onComplete?.Invoke();
-                if (autoKill && sequenceParent == null && active)
+                if (sequenceParent == null)
                 {
                     DOTween.DoKill(this);
                 }
@@ -90,8 +70,8 @@ namespace DG.Tweening
             _setter = setter;
             _endValue = endValue;
             _lerp = lerp;
-            this.duration = Math.Max(0f, duration);
-            easeType = DOTween.defaultEaseType;
+            this.duration = duration;
+            easeType = Ease.OutQuad;
         }
 
         internal override void Startup()
@@ -99,10 +79,9 @@ namespace DG.Tweening
             _startValue = _getter();
         }
 
-        internal override void Apply(float pos, bool withCallbacks)
+        internal override void Apply(float pos)
         {
-            float t = duration <= 0f ? 1f : EaseManager.Evaluate(easeType, pos, duration);
-            _setter(_lerp(_startValue, _endValue, t));
+            _setter(_lerp(_startValue, _endValue, EaseManager.Evaluate(easeType, pos, duration)));
         }
     }
 
@@ -121,57 +100,28 @@ namespace DG.Tweening
 
         internal Sequence()
         {
-            easeType = Ease.Linear;
-        }
-
-        private void AddItem(Item item)
-        {
-            // Kept sorted by start, stable for equal starts.
-            int index = _items.Count;
-            while (index > 0 && _items[index - 1].start > item.start)
-            {
-                index--;
-            }
-            _items.Insert(index, item);
         }
 
         internal void InsertTween(float atPosition, Tween t)
         {
-            if (t == null || !t.active || t.sequenceParent != null)
-            {
-                UnityEngine.Debug.LogWarning("DOTween: a null, killed or already nested tween can't be added to a Sequence");
-                return;
-            }
             DOTween.RemoveRoot(t);
             t.sequenceParent = this;
-            t.isPlaying = false;
             lastTweenInsertTime = atPosition;
-            AddItem(new Item { start = atPosition, tween = t });
+            _items.Add(new Item { start = atPosition, tween = t });
             duration = Math.Max(duration, atPosition + t.duration);
         }
 
         internal void InsertCallback(float atPosition, TweenCallback callback)
         {
-            AddItem(new Item { start = atPosition, callback = callback });
-            duration = Math.Max(duration, atPosition);
+            _items.Add(new Item { start = atPosition, callback = callback });
         }
 
-        internal void AddInterval(float interval)
-        {
-            duration += interval;
-        }
-
-        internal override void Apply(float pos, bool withCallbacks)
+        internal override void Apply(float pos)
         {
             bool atEnd = pos >= duration;
-            float eased = duration <= 0f ? 0f : EaseManager.Evaluate(easeType, pos, duration) * duration;
-            foreach (var item in _items.ToArray())
+            foreach (var item in _items)
             {
-                if (!active)
-                {
-                    return;
-                }
-                if (!atEnd && eased < item.start)
+                if (pos < item.start)
                 {
                     continue;
                 }
@@ -180,30 +130,12 @@ namespace DG.Tweening
                     if (!item.fired)
                     {
                         item.fired = true;
-                        if (withCallbacks)
-                        {
-                            item.callback();
-                        }
+                        item.callback();
                     }
                 }
                 else if (!item.tween.isComplete)
                 {
-                    item.tween.Goto(atEnd ? float.MaxValue : eased - item.start, withCallbacks);
-                }
-            }
-        }
-
-        internal void KillNested()
-        {
-            foreach (var item in _items)
-            {
-                if (item.tween != null && item.tween.active)
-                {
-                    item.tween.active = false;
-                    if (item.tween is Sequence nested)
-                    {
-                        nested.KillNested();
-                    }
+                    item.tween.Goto(atEnd ? float.MaxValue : pos - item.start);
                 }
             }
         }
