@@ -1,6 +1,5 @@
 // Stand-in for Unity.Mathematics float3, float4 and int2 (Unity.Mathematics package), written for this build; not Unity's code.
 using System;
-using System.Globalization;
 
 namespace Unity.Mathematics
 {
@@ -28,15 +27,9 @@ namespace Unity.Mathematics
         public static float3 operator *(float a, float3 b) => new float3(a * b.x, a * b.y, a * b.z);
 
         public bool Equals(float3 rhs) => x == rhs.x && y == rhs.y && z == rhs.z;
-
-        public override string ToString()
-        {
-            CultureInfo c = CultureInfo.InvariantCulture;
-            return "float3(" + x.ToString(c) + "f, " + y.ToString(c) + "f, " + z.ToString(c) + "f)";
-        }
     }
 
-    public struct float4 : IEquatable<float4>
+    public struct float4
     {
         public float x;
         public float y;
@@ -50,15 +43,9 @@ namespace Unity.Mathematics
             this.z = z;
             this.w = w;
         }
-
-        public bool Equals(float4 rhs) => x == rhs.x && y == rhs.y && z == rhs.z && w == rhs.w;
     }
 
-    public struct int2 : IEquatable<int2>
+    public struct int2
     {
-        public int x;
-        public int y;
-
-        public bool Equals(int2 rhs) => x == rhs.x && y == rhs.y;
     }
 }

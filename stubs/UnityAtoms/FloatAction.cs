@@ -1,13 +1,9 @@
-// Stand-in for Unity Atoms actions (UnityAtoms.BaseAtomAction, AtomAction<T>, BaseAtoms.FloatAction), written for this build; not Unity Atoms' code.
+// Stand-in for Unity Atoms actions (UnityAtoms.AtomAction<T>, BaseAtoms.FloatAction), written for this build; not Unity Atoms' code.
 using UnityEngine;
 
 namespace UnityAtoms
 {
-    public abstract class BaseAtomAction : ScriptableObject
-    {
-    }
-
-    public abstract class AtomAction<T1> : BaseAtomAction
+    public abstract class AtomAction<T1> : ScriptableObject
     {
         public abstract void Do(T1 arg1);
     }
