@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
     // mRC is row R, column C; the indexer's single index runs down the columns (row + column * 4).
-    public struct Matrix4x4 : IEquatable<Matrix4x4>
+    public struct Matrix4x4
     {
         public float m00, m10, m20, m30;
         public float m01, m11, m21, m31;
@@ -80,8 +80,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector4 GetColumn(int index) => new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
-
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
             Matrix4x4 r = Rotate(q);
@@ -122,12 +120,6 @@ namespace UnityEngine
                 }
             }
             return m;
-        }
-
-        public bool Equals(Matrix4x4 other)
-        {
-            return GetColumn(0).Equals(other.GetColumn(0)) && GetColumn(1).Equals(other.GetColumn(1))
-                && GetColumn(2).Equals(other.GetColumn(2)) && GetColumn(3).Equals(other.GetColumn(3));
         }
     }
 }
