@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Color and Color32 (Unity engine), written for this build; not Unity's code.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -115,14 +114,6 @@ namespace UnityEngine
         public bool Equals(Color other) => r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
         public override bool Equals(object other) => other is Color c && Equals(c);
         public override int GetHashCode() => MathHash.Combine(r.GetHashCode(), g.GetHashCode(), b.GetHashCode(), a.GetHashCode());
-
-        public override string ToString() => ToString("F3");
-
-        public string ToString(string format)
-        {
-            CultureInfo c = CultureInfo.InvariantCulture;
-            return "RGBA(" + r.ToString(format, c) + ", " + g.ToString(format, c) + ", " + b.ToString(format, c) + ", " + a.ToString(format, c) + ")";
-        }
     }
 
     public struct Color32

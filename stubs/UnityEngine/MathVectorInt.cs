@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Vector2Int and Vector3Int (Unity engine), written for this build; not Unity's code.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -27,12 +26,6 @@ namespace UnityEngine
         public bool Equals(Vector2Int other) => x == other.x && y == other.y;
         public override bool Equals(object other) => other is Vector2Int v && Equals(v);
         public override int GetHashCode() => MathHash.Combine(x.GetHashCode(), y.GetHashCode());
-
-        public override string ToString()
-        {
-            CultureInfo c = CultureInfo.InvariantCulture;
-            return "(" + x.ToString(c) + ", " + y.ToString(c) + ")";
-        }
     }
 
     public struct Vector3Int : IEquatable<Vector3Int>
@@ -52,11 +45,5 @@ namespace UnityEngine
         public static Vector3Int one => new Vector3Int(1, 1, 1);
 
         public bool Equals(Vector3Int other) => x == other.x && y == other.y && z == other.z;
-
-        public override string ToString()
-        {
-            CultureInfo c = CultureInfo.InvariantCulture;
-            return "(" + x.ToString(c) + ", " + y.ToString(c) + ", " + z.ToString(c) + ")";
-        }
     }
 }
