@@ -1,9 +1,7 @@
 // Stand-in for UnityEngine.Bounds, Plane and Ray (Unity engine), written for this build; not Unity's code.
-using System;
-
 namespace UnityEngine
 {
-    public struct Bounds : IEquatable<Bounds>
+    public struct Bounds
     {
         [SerializeField] private Vector3 m_Center;
         [SerializeField] private Vector3 m_Extent;
@@ -14,15 +12,12 @@ namespace UnityEngine
             m_Extent = size * 0.5f;
         }
 
-        public Vector3 center { get => m_Center; set => m_Center = value; }
+        public Vector3 center { get => m_Center; }
 
         public Vector3 size
         {
             get => m_Extent * 2f;
-            set => m_Extent = value * 0.5f;
         }
-
-        public bool Equals(Bounds other) => m_Center.Equals(other.m_Center) && m_Extent.Equals(other.m_Extent);
     }
 
     public struct Plane
@@ -71,12 +66,11 @@ namespace UnityEngine
             m_Direction = direction.normalized;
         }
 
-        public Vector3 origin { get => m_Origin; set => m_Origin = value; }
+        public Vector3 origin { get => m_Origin; }
 
         public Vector3 direction
         {
             get => m_Direction;
-            set => m_Direction = value.normalized;
         }
 
         public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Rect : IEquatable<Rect>
+    public struct Rect
     {
         [SerializeField] private float m_XMin;
         [SerializeField] private float m_YMin;
@@ -49,8 +49,6 @@ namespace UnityEngine
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
         }
-
-        public bool Equals(Rect other) => m_XMin.Equals(other.m_XMin) && m_YMin.Equals(other.m_YMin) && m_Width.Equals(other.m_Width) && m_Height.Equals(other.m_Height);
     }
 
     public struct RectInt : IEquatable<RectInt>
@@ -68,7 +66,7 @@ namespace UnityEngine
             m_Height = height;
         }
 
-        public int x { get => m_XMin; set => m_XMin = value; }
+        public int x { get => m_XMin; }
         public int y { get => m_YMin; set => m_YMin = value; }
         public int width { get => m_Width; set => m_Width = value; }
         public int height { get => m_Height; set => m_Height = value; }
@@ -77,43 +75,24 @@ namespace UnityEngine
         public int xMin
         {
             get => Math.Min(m_XMin, m_XMin + m_Width);
-            set
-            {
-                int oldMax = xMax;
-                m_XMin = value;
-                m_Width = oldMax - m_XMin;
-            }
         }
 
         public int yMin
         {
             get => Math.Min(m_YMin, m_YMin + m_Height);
-            set
-            {
-                int oldMax = yMax;
-                m_YMin = value;
-                m_Height = oldMax - m_YMin;
-            }
         }
 
         public int xMax
         {
             get => Math.Max(m_XMin, m_XMin + m_Width);
-            set => m_Width = value - m_XMin;
         }
 
         public int yMax
         {
             get => Math.Max(m_YMin, m_YMin + m_Height);
-            set => m_Height = value - m_YMin;
         }
 
         public bool Equals(RectInt other) => m_XMin == other.m_XMin && m_YMin == other.m_YMin && m_Width == other.m_Width && m_Height == other.m_Height;
-
-        public override string ToString()
-        {
-            return "(x:" + m_XMin + ", y:" + m_YMin + ", width:" + m_Width + ", height:" + m_Height + ")";
-        }
     }
 
     public struct RangeInt
