@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AnimationCurve, Keyframe, Gradient, GradientColorKey, GradientAlphaKey and GradientMode (Unity engine), written for this build; not Unity's code.
+// Stand-in for UnityEngine.AnimationCurve, Keyframe, Gradient, GradientColorKey and GradientAlphaKey (Unity engine), written for this build; not Unity's code.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,9 +29,9 @@ namespace UnityEngine
         }
 
         public float time { get => m_Time; set => m_Time = value; }
-        public float value { get => m_Value; set => m_Value = value; }
-        public float inTangent { get => m_InSlope; set => m_InSlope = value; }
-        public float outTangent { get => m_OutSlope; set => m_OutSlope = value; }
+        public float value { get => m_Value; }
+        public float inTangent { get => m_InSlope; }
+        public float outTangent { get => m_OutSlope; }
     }
 
     public class AnimationCurve
@@ -99,11 +99,6 @@ namespace UnityEngine
             {
                 return k1.value;
             }
-            if (float.IsInfinity(k0.outTangent) || float.IsInfinity(k1.inTangent))
-            {
-                // A stepped (constant) key holds its value until the next one.
-                return k0.value;
-            }
             float s = (time - k0.time) / dt;
             float s2 = s * s;
             float s3 = s2 * s;
@@ -113,12 +108,6 @@ namespace UnityEngine
             float h11 = s3 - s2;
             return h00 * k0.value + h10 * dt * k0.outTangent + h01 * k1.value + h11 * dt * k1.inTangent;
         }
-    }
-
-    public enum GradientMode
-    {
-        Blend = 0,
-        Fixed = 1,
     }
 
     public struct GradientColorKey
@@ -159,21 +148,15 @@ namespace UnityEngine
             new GradientAlphaKey(1f, 1f),
         };
 
-        [SerializeField] private GradientMode m_Mode = GradientMode.Blend;
-
-        public GradientMode mode { get => m_Mode; set => m_Mode = value; }
-
-        // Copies, as in Unity: edit the arrays and hand them back through the setters or SetKeys.
+        // Copies, as in Unity: edit the arrays and hand them back through SetKeys.
         public GradientColorKey[] colorKeys
         {
             get => (GradientColorKey[])m_ColorKeys.Clone();
-            set => m_ColorKeys = SortedColorKeys(value);
         }
 
         public GradientAlphaKey[] alphaKeys
         {
             get => (GradientAlphaKey[])m_AlphaKeys.Clone();
-            set => m_AlphaKeys = SortedAlphaKeys(value);
         }
 
         public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
@@ -204,7 +187,7 @@ namespace UnityEngine
                 int i = Segment(time, m_ColorKeys.Length, k => m_ColorKeys[k].time, out float t);
                 Color a = m_ColorKeys[i].color;
                 Color b = m_ColorKeys[Math.Min(i + 1, m_ColorKeys.Length - 1)].color;
-                c = mode == GradientMode.Fixed ? (t > 0f ? b : a) : Color.LerpUnclamped(a, b, t);
+                c = Color.LerpUnclamped(a, b, t);
             }
             float alpha = 1f;
             if (m_AlphaKeys.Length > 0)
@@ -212,7 +195,7 @@ namespace UnityEngine
                 int i = Segment(time, m_AlphaKeys.Length, k => m_AlphaKeys[k].time, out float t);
                 float a = m_AlphaKeys[i].alpha;
                 float b = m_AlphaKeys[Math.Min(i + 1, m_AlphaKeys.Length - 1)].alpha;
-                alpha = mode == GradientMode.Fixed ? (t > 0f ? b : a) : a + (b - a) * t;
+                alpha = a + (b - a) * t;
             }
             c.a = alpha;
             return c;
