@@ -97,12 +97,6 @@ namespace UnityEngine
                     default: c = new Color(V, p, q, 1f); break;
                 }
             }
-            if (!hdr)
-            {
-                c.r = Mathf.Clamp01(c.r);
-                c.g = Mathf.Clamp01(c.g);
-                c.b = Mathf.Clamp01(c.b);
-            }
             return c;
         }
 
