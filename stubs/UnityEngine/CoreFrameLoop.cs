@@ -13,7 +13,6 @@ namespace UnityEngine
     public static class FrameLoop
     {
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         private static readonly List<(Object obj, float time)> destroys = new List<(Object, float)>();
         private static float _fixedAccumulator;
 
@@ -42,7 +41,7 @@ namespace UnityEngine
             }
 
             _fixedAccumulator += Time.deltaTime;
-            while (Time.fixedDeltaTime > 0 && _fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
+            while (_fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
             {
                 _fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixedTimeStep = true;
@@ -51,12 +50,6 @@ namespace UnityEngine
             }
 
             foreach (var b in LiveBehaviours()) if (b.isActiveAndEnabled && b.started) Lifecycle.Call(b, "Update");
-
-            foreach (var inv in invokes.Where(i => i.time <= Time.time).ToList())
-            {
-                invokes.Remove(inv);
-                if (inv.owner) Lifecycle.Call(inv.owner, inv.method);
-            }
 
             foreach (var co in coroutines.ToList())
             {
@@ -88,7 +81,6 @@ namespace UnityEngine
             foreach (var go in GameObject.All.ToList()) if (go.transform.parent == null) Object.DestroyNow(go);
             GameObject.All.Clear();
             coroutines.Clear();
-            invokes.Clear();
             destroys.Clear();
             _fixedAccumulator = 0;
             DG.Tweening.DOTween.KillAll();
@@ -190,9 +182,8 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime => inFixedTimeStep ? fixedDeltaTime : _deltaTime;
         public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
@@ -200,15 +191,13 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             _deltaTime = dt * timeScale;
             time += _deltaTime;
-            unscaledTime += dt;
             frameCount++;
         }
 
         internal static void Reset()
         {
-            time = unscaledTime = _deltaTime = unscaledDeltaTime = 0;
+            time = _deltaTime = unscaledDeltaTime = 0;
             timeScale = 1f;
-            fixedDeltaTime = 0.02f;
             frameCount = 0;
         }
     }
