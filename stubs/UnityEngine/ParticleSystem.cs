@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.ParticleSystem (Unity engine), written for this build; not Unity's code.
 // No particles are simulated: the system keeps the values of its modules.
-using System;
 
 namespace UnityEngine
 {
@@ -25,9 +24,6 @@ namespace UnityEngine
         {
             public float duration = 5f;
             public MinMaxCurve startLifetime = 5f;
-            public MinMaxCurve startSpeed = 5f;
-            public MinMaxCurve startSize = 1f;
-            public MinMaxGradient startColor = new Color(1f, 1f, 1f, 1f);
             public MinMaxCurve rateOverTime = 10f;
             public Mesh shapeMesh;
             public bool colorOverLifetimeEnabled;
@@ -51,9 +47,6 @@ namespace UnityEngine
             var copy = (ParticleSystem)base.CloneObject();
             var values = (Values)_values.MemberwiseCopy();
             values.startLifetime = values.startLifetime.Stored();
-            values.startSpeed = values.startSpeed.Stored();
-            values.startSize = values.startSize.Stored();
-            values.startColor = values.startColor.Stored();
             values.rateOverTime = values.rateOverTime.Stored();
             values.colorOverLifetime = values.colorOverLifetime.Stored();
             values.sizeX = values.sizeX.Stored();
@@ -101,11 +94,6 @@ namespace UnityEngine
 
         private static Values Of(ParticleSystem system)
         {
-            if (system == null)
-            {
-                throw new NullReferenceException("Do not create your own module instances, get them from a ParticleSystem instance");
-            }
-
             return system._values;
         }
 
@@ -204,7 +192,6 @@ namespace UnityEngine
             public MinMaxCurve size
             {
                 get { return x; }
-                set { x = value; }
             }
 
             public MinMaxCurve x
@@ -268,19 +255,16 @@ namespace UnityEngine
             public float curveMultiplier
             {
                 get { return m_CurveMultiplier; }
-                set { m_CurveMultiplier = value; }
             }
 
             public float constant
             {
                 get { return m_ConstantMax; }
-                set { m_ConstantMax = value; }
             }
 
             public AnimationCurve curve
             {
                 get { return m_CurveMax; }
-                set { m_CurveMax = value; }
             }
 
             public static implicit operator MinMaxCurve(float constant)
@@ -331,19 +315,16 @@ namespace UnityEngine
             public ParticleSystemGradientMode mode
             {
                 get { return m_Mode; }
-                set { m_Mode = value; }
             }
 
             public Gradient gradientMax
             {
                 get { return m_GradientMax; }
-                set { m_GradientMax = value; }
             }
 
             public Color color
             {
                 get { return m_ColorMax; }
-                set { m_ColorMax = value; }
             }
 
             public static implicit operator MinMaxGradient(Color color)
