@@ -18,10 +18,7 @@ namespace UnityEngine.EventSystems
     {
         public BaseEventData(EventSystem eventSystem)
         {
-            m_EventSystem = eventSystem;
         }
-
-        private readonly EventSystem m_EventSystem;
     }
 
     public class PointerEventData : BaseEventData
@@ -36,10 +33,6 @@ namespace UnityEngine.EventSystems
 
     public struct RaycastResult
     {
-        public GameObject gameObject { get; set; }
-        public float distance;
-        public int index;
-        public Vector2 screenPosition;
     }
 
     // Nothing is rendered, so raycasts answer from what the host placed under the pointer with
@@ -53,16 +46,7 @@ namespace UnityEngine.EventSystems
         {
             get
             {
-                s_Systems.RemoveAll(s => s == null);
                 return s_Systems.Count > 0 ? s_Systems[0] : null;
-            }
-            set
-            {
-                s_Systems.Remove(value);
-                if (value != null)
-                {
-                    s_Systems.Insert(0, value);
-                }
             }
         }
 
@@ -81,35 +65,17 @@ namespace UnityEngine.EventSystems
             base.OnDisable();
         }
 
-        internal override Object CloneObject()
-        {
-            var copy = (EventSystem)base.CloneObject();
-            copy._underPointer = new GameObject[0];
-            return copy;
-        }
-
         public void SetObjectsUnderPointer(params GameObject[] objects)
         {
-            _underPointer = objects == null ? new GameObject[0] : (GameObject[])objects.Clone();
+            _underPointer = objects;
         }
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
-            for (int i = 0; i < _underPointer.Length; i++)
+            foreach (var underPointer in _underPointer)
             {
-                if (_underPointer[i] == null || !_underPointer[i].activeInHierarchy)
-                {
-                    continue;
-                }
-
-                raycastResults.Add(new RaycastResult
-                {
-                    gameObject = _underPointer[i],
-                    distance = i,
-                    index = raycastResults.Count,
-                    screenPosition = eventData.position
-                });
+                raycastResults.Add(new RaycastResult());
             }
         }
     }

@@ -1,16 +1,10 @@
 // Stand-in for UnityEngine.Serialization (Unity engine), written for this build; not Unity's code.
+// src/ only imports the namespace; one of its attributes is declared, empty, so that the namespace exists.
 using System;
 
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true, Inherited = false)]
     public class FormerlySerializedAsAttribute : Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName)
-        {
-            this.oldName = oldName;
-        }
-
-        public string oldName { get; }
     }
 }
