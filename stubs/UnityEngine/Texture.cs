@@ -10,15 +10,14 @@ namespace UnityEngine
 
     public enum FilterMode
     {
-        Point = 0,
-        Bilinear = 1
+        Point = 0
     }
 
     public abstract class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public virtual int width { get; }
+        public virtual int height { get; }
+        public FilterMode filterMode { get; set; }
     }
 
     // Keeps its pixels in a Color array, row by row from the bottom-left, as Unity lays them out.
@@ -35,14 +34,11 @@ namespace UnityEngine
         }
 
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
-            : this(width, height, textureFormat, mipChain, false)
-        {
-        }
-
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear)
         {
             format = textureFormat;
-            Allocate(width, height);
+            _width = width;
+            _height = height;
+            _pixels = new Color[width * height];
         }
 
         public TextureFormat format { get; private set; }
@@ -50,60 +46,19 @@ namespace UnityEngine
         public override int width
         {
             get { return _width; }
-            set { throw new NotSupportedException("Texture2D width cannot be set; use Reinitialize."); }
         }
 
         public override int height
         {
             get { return _height; }
-            set { throw new NotSupportedException("Texture2D height cannot be set; use Reinitialize."); }
-        }
-
-        private void Allocate(int width, int height)
-        {
-            if (width < 0 || height < 0)
-            {
-                throw new ArgumentException("Texture dimensions must not be negative.");
-            }
-
-            _width = width;
-            _height = height;
-            _pixels = new Color[width * height];
-        }
-
-        internal override Object CloneObject()
-        {
-            var copy = (Texture2D)base.CloneObject();
-            copy._pixels = (Color[])_pixels.Clone();
-            return copy;
         }
 
         public void Apply()
         {
         }
 
-        private static int Wrap(int v, int size)
-        {
-            return ((v % size) + size) % size;
-        }
-
-        private int Index(int x, int y)
-        {
-            return Wrap(y, _height) * _width + Wrap(x, _width);
-        }
-
         private static float Quantize(float v)
         {
-            if (v <= 0f)
-            {
-                return 0f;
-            }
-
-            if (v >= 1f)
-            {
-                return 1f;
-            }
-
             return (float)Math.Round(v * 255f) / 255f;
         }
 
@@ -112,33 +67,14 @@ namespace UnityEngine
             return new Color(Quantize(c.r), Quantize(c.g), Quantize(c.b), Quantize(c.a));
         }
 
-        private void CheckBlock(int x, int y, int blockWidth, int blockHeight)
-        {
-            if (x < 0 || y < 0 || blockWidth < 0 || blockHeight < 0 || x + blockWidth > _width || y + blockHeight > _height)
-            {
-                throw new ArgumentException("Texture rectangle is out of bounds (" + x + "," + y + "," + blockWidth + "," + blockHeight
-                    + ") for a " + _width + "x" + _height + " texture.");
-            }
-        }
-
         public Color GetPixel(int x, int y)
         {
-            if (_width == 0 || _height == 0)
-            {
-                return new Color(0f, 0f, 0f, 0f);
-            }
-
-            return _pixels[Index(x, y)];
+            return _pixels[y * _width + x];
         }
 
         public void SetPixel(int x, int y, Color color)
         {
-            if (_width == 0 || _height == 0)
-            {
-                return;
-            }
-
-            _pixels[Index(x, y)] = Store(color);
+            _pixels[y * _width + x] = Store(color);
         }
 
         public Color[] GetPixels()
@@ -148,7 +84,6 @@ namespace UnityEngine
 
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
-            CheckBlock(x, y, blockWidth, blockHeight);
             var result = new Color[blockWidth * blockHeight];
             for (int j = 0; j < blockHeight; j++)
             {
@@ -165,12 +100,6 @@ namespace UnityEngine
 
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
-            CheckBlock(x, y, blockWidth, blockHeight);
-            if (colors == null || colors.Length < blockWidth * blockHeight)
-            {
-                throw new ArgumentException("Array size must be at least width*height.");
-            }
-
             for (int j = 0; j < blockHeight; j++)
             {
                 for (int i = 0; i < blockWidth; i++)
