@@ -17,8 +17,8 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => _gameObject;
-        public Transform transform => _gameObject?.transform;
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
+        public Transform transform => _gameObject.transform;
+        public bool CompareTag(string t) => gameObject.tag == t;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
@@ -29,33 +29,13 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        private bool _enabled = true;
-
-        public bool enabled
-        {
-            get => _enabled;
-            set
-            {
-                if (_enabled == value) return;
-                _enabled = value;
-                if (gameObject != null && gameObject.activeInHierarchy)
-                {
-                    if (value) Lifecycle.Enable(this);
-                    else Lifecycle.Disable(this);
-                }
-            }
-        }
-
-        public bool isActiveAndEnabled => _enabled && gameObject != null && gameObject.activeInHierarchy;
+        public bool isActiveAndEnabled => gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            if (routine == null) throw new NullReferenceException("routine is null");
-            if (!gameObject.activeInHierarchy)
-                throw new InvalidOperationException($"Coroutine couldn't be started because the game object '{name}' is inactive!");
             var co = new Coroutine(this, routine);
             FrameLoop.coroutines.Add(co);
             co.Advance();
@@ -70,12 +50,10 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
-        public Vector3 localScale { get; set; } = Vector3.one;
 
         public Transform parent
         {
             get => _parent;
-            set => SetParent(value, true);
         }
 
         public int childCount => _children.Count;
@@ -105,13 +83,7 @@ namespace UnityEngine
 
         public Transform Find(string n)
         {
-            var t = this;
-            foreach (var part in n.Split('/'))
-            {
-                t = t._children.Find(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
+            return _children.Find(c => c.name == n);
         }
 
         public Vector3 position
@@ -126,28 +98,27 @@ namespace UnityEngine
             set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
 
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 forward { get => rotation * Vector3.forward; }
 
         public Matrix4x4 localToWorldMatrix
         {
             get
             {
-                var local = Matrix4x4.TRS(localPosition, localRotation, localScale);
+                var local = Matrix4x4.TRS(localPosition, localRotation, Vector3.one);
                 return _parent == null ? local : _parent.localToWorldMatrix * local;
             }
         }
 
         public Vector3 TransformPoint(Vector3 p)
         {
-            var local = localPosition + localRotation * Vector3.Scale(localScale, p);
+            var local = localPosition + localRotation * p;
             return _parent == null ? local : _parent.TransformPoint(local);
         }
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var inParent = _parent == null ? p : _parent.InverseTransformPoint(p);
-            var v = Quaternion.Inverse(localRotation) * (inParent - localPosition);
-            return new Vector3(v.x / localScale.x, v.y / localScale.y, v.z / localScale.z);
+            return Quaternion.Inverse(localRotation) * (inParent - localPosition);
         }
     }
 }

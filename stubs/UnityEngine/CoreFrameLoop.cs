@@ -107,21 +107,13 @@ namespace UnityEngine
                 Cache[(type, method)] = mi;
             }
             if (mi == null) return;
-            try
-            {
-                var result = mi.Invoke(target, null);
-                if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
-            }
-            catch (TargetInvocationException e)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            }
+            var result = mi.Invoke(target, null);
+            if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
         }
 
         internal static void ResetState(Component c)
         {
             c.awoken = c.started = c.onEnabled = false;
-            c.destroyed = false;
         }
 
         internal static void Activate(GameObject go)
@@ -139,13 +131,11 @@ namespace UnityEngine
                 c.awoken = true;
                 Call(c, "Awake");
             }
-            if (c is Behaviour b && b.enabled) Enable(b);
+            if (c is Behaviour b) Enable(b);
         }
 
         internal static void Enable(Behaviour b)
         {
-            if (!b.awoken) { Awaken(b); return; }
-            if (b.onEnabled) return;
             b.onEnabled = true;
             Call(b, "OnEnable");
         }

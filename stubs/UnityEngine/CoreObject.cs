@@ -41,22 +41,14 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => Instantiate(original, position, rotation, null);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            var go = original as GameObject ?? (original as Component)?.gameObject;
-            var clone = GameObject.CloneHierarchy(go, parent, position, rotation);
-            return original is Component c ? (T)(Object)clone.GetComponent(c.GetType()) : (T)(Object)clone;
-        }
+            => (T)(Object)GameObject.CloneHierarchy(original as GameObject, position, rotation);
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 
         /// <summary>Destroys at the end of the frame in which the delay has run out, as Unity does.</summary>
         public static void Destroy(Object obj, float t)
         {
-            if (IsNull(obj)) return;
-            FrameLoop.ScheduleDestroy(obj, Time.time + Mathf.Max(0f, t));
+            FrameLoop.ScheduleDestroy(obj, Time.time + t);
         }
 
         public static void DestroyImmediate(Object obj) => DestroyNow(obj);
@@ -67,7 +59,6 @@ namespace UnityEngine
             switch (obj)
             {
                 case GameObject go: go.DestroyHierarchy(); break;
-                case Transform _: throw new InvalidOperationException("Can't destroy Transform component.");
                 case Component c: c.gameObject.RemoveComponent(c); break;
                 default: obj.destroyed = true; break;
             }
@@ -83,7 +74,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (go is T g) found.Add(g);
                 foreach (var comp in go.components)
-                    if (comp is T t && (!(comp is Behaviour b) || b.enabled)) found.Add(t);
+                    if (comp is T t) found.Add(t);
             }
             return found.ToArray();
         }
@@ -96,7 +87,6 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
-            Lifecycle.Call(so, "Awake");
             Lifecycle.Call(so, "OnEnable");
             return so;
         }
@@ -109,15 +99,14 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         private bool _activeSelf = true;
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             var tr = new Transform();
             tr.Attach(this);
-            this.components.Add(tr);
+            components.Add(tr);
             transform = tr;
             All.Add(this);
-            foreach (var type in components) AddComponent(type);
         }
 
         public Transform transform { get; private set; }
@@ -125,8 +114,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => !destroyed && _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -196,31 +183,22 @@ namespace UnityEngine
             All.Remove(this);
         }
 
-        /// <summary>Clones a hierarchy as Unity's Instantiate does: references inside the copied hierarchy
-        /// point at the copies, others stay.</summary>
-        internal static GameObject CloneHierarchy(GameObject original, Transform parent, Vector3? position, Quaternion? rotation, bool worldSpace = false)
+        /// <summary>Clones a hierarchy as Unity's Instantiate does.</summary>
+        internal static GameObject CloneHierarchy(GameObject original, Vector3 position, Quaternion rotation)
         {
-            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            var map = new Dictionary<Object, Object>();
-            var clone = CopyTree(original, map);
+            var clone = CopyTree(original);
             clone.name = original.name + "(Clone)";
-            foreach (var pair in map.ToList())
-                if (pair.Value is Component comp && !(comp is Transform)) Remap(comp, map);
-            if (parent != null) clone.transform.SetParent(parent, worldSpace);
-            if (position.HasValue) clone.transform.position = position.Value;
-            if (rotation.HasValue) clone.transform.rotation = rotation.Value;
+            clone.transform.position = position;
+            clone.transform.rotation = rotation;
             if (clone.activeInHierarchy) Lifecycle.Activate(clone);
             return clone;
         }
 
-        private static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
+        private static GameObject CopyTree(GameObject src)
         {
             var copy = new GameObject(src.name) { layer = src.layer, tag = src.tag, _activeSelf = src._activeSelf };
-            map[src] = copy;
-            map[src.transform] = copy.transform;
             copy.transform.localPosition = src.transform.localPosition;
             copy.transform.localRotation = src.transform.localRotation;
-            copy.transform.localScale = src.transform.localScale;
             foreach (var c in src.components)
             {
                 if (c is Transform) continue;
@@ -228,33 +206,13 @@ namespace UnityEngine
                 cc.Attach(copy);
                 Lifecycle.ResetState(cc);
                 copy.components.Add(cc);
-                map[c] = cc;
             }
             foreach (Transform child in src.transform)
             {
-                var childCopy = CopyTree(child.gameObject, map);
+                var childCopy = CopyTree(child.gameObject);
                 childCopy.transform.SetParent(copy.transform, false);
             }
             return copy;
-        }
-
-        private static void Remap(Component comp, Dictionary<Object, Object> map)
-        {
-            for (var type = comp.GetType(); type != typeof(Component); type = type.BaseType)
-            {
-                foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    var value = f.GetValue(comp);
-                    if (value is Object o && map.TryGetValue(o, out var mapped)) f.SetValue(comp, mapped);
-                    else if (value is Object[] arr && arr.Any(a => a != null && map.ContainsKey(a)))
-                    {
-                        var copy = (Object[])arr.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                            if (copy[i] != null && map.TryGetValue(copy[i], out var m)) copy[i] = m;
-                        f.SetValue(comp, copy);
-                    }
-                }
-            }
         }
     }
 }
