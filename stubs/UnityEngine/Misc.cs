@@ -9,11 +9,11 @@ namespace UnityEngine
         }
     }
 
-    // Editor-only drawing: keeps the state it is given and draws nothing.
+    // Editor-only drawing: keeps nothing and draws nothing.
     public static class Gizmos
     {
-        public static Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
-        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+        public static Color color { set { } }
+        public static Matrix4x4 matrix { set { } }
 
         public static void DrawLine(Vector3 from, Vector3 to)
         {
@@ -34,27 +34,25 @@ namespace UnityEngine
 
     public enum EventType
     {
-        MouseDown = 0,
-        Used = 12
+        MouseDown = 0
     }
 
     // The immediate-mode GUI event; as in Unity, there is none (null) unless one is being handled,
-    // which here means the host set Event.current.
+    // and here none ever is.
     public sealed class Event
     {
-        public static Event current { get; set; }
+        public static Event current { get; }
 
-        public EventType type { get; set; }
-        public Vector2 mousePosition { get; set; }
+        public EventType type { get; }
+        public Vector2 mousePosition { get; }
 
         public void Use()
         {
-            type = EventType.Used;
         }
     }
 
     public static class GUI
     {
-        public static bool changed { get; set; }
+        public static bool changed { set { } }
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode
     {
-        Off = 0
     }
 
     public readonly struct LocalKeyword
@@ -13,11 +12,9 @@ namespace UnityEngine.Rendering
         public LocalKeyword(Shader shader, string name)
         {
             this.name = name;
-            isValid = shader != null && !string.IsNullOrEmpty(name);
         }
 
         public string name { get; }
-        public bool isValid { get; }
     }
 }
 
@@ -44,18 +41,13 @@ namespace UnityEngine
         public Material[] sharedMaterials
         {
             get { return (Material[])_materials.Clone(); }
-            set { _materials = value == null ? new Material[0] : (Material[])value.Clone(); }
+            set { _materials = (Material[])value.Clone(); }
         }
 
         public Material material
         {
             get
             {
-                if (_materials.Length == 0)
-                {
-                    return null;
-                }
-
                 MakeInstance(0);
                 return _materials[0];
             }
@@ -74,22 +66,9 @@ namespace UnityEngine
             }
         }
 
-        // A copied renderer shares the materials but owns none of them, so material(s) make its own copies.
-        internal override Object CloneObject()
-        {
-            var copy = (Renderer)base.CloneObject();
-            copy._instances = new Material[0];
-            return copy;
-        }
-
         private void MakeInstance(int slot)
         {
             var source = _materials[slot];
-            if (source == null)
-            {
-                return;
-            }
-
             foreach (var owned in _instances)
             {
                 if (ReferenceEquals(owned, source))
