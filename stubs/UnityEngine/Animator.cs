@@ -20,14 +20,6 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1f;
 
-        internal override Object CloneObject()
-        {
-            var copy = (Animator)base.CloneObject();
-            copy._floats = new Dictionary<string, float>(_floats);
-            copy._bools = new Dictionary<string, bool>(_bools);
-            return copy;
-        }
-
         public void SetFloat(string name, float value)
         {
             _floats[name] = value;

@@ -57,13 +57,6 @@ namespace UnityEngine
             _keywords = new HashSet<string>(source._keywords);
         }
 
-        internal override Object CloneObject()
-        {
-            var copy = (Material)base.CloneObject();
-            copy.CopyFrom(this);
-            return copy;
-        }
-
         public void CopyPropertiesFromMaterial(Material mat)
         {
             CopyFrom(mat);

@@ -33,29 +33,9 @@ namespace UnityEngine
             public MinMaxCurve sizeY = DefaultSizeCurve();
             public MinMaxCurve sizeZ = DefaultSizeCurve();
             public MinMaxGradient colorOverTrail = new Color(1f, 1f, 1f, 1f);
-
-            public object MemberwiseCopy()
-            {
-                return MemberwiseClone();
-            }
         }
 
         private Values _values = new Values();
-
-        internal override Object CloneObject()
-        {
-            var copy = (ParticleSystem)base.CloneObject();
-            var values = (Values)_values.MemberwiseCopy();
-            values.startLifetime = values.startLifetime.Stored();
-            values.rateOverTime = values.rateOverTime.Stored();
-            values.colorOverLifetime = values.colorOverLifetime.Stored();
-            values.sizeX = values.sizeX.Stored();
-            values.sizeY = values.sizeY.Stored();
-            values.sizeZ = values.sizeZ.Stored();
-            values.colorOverTrail = values.colorOverTrail.Stored();
-            copy._values = values;
-            return copy;
-        }
 
         private static MinMaxCurve DefaultSizeCurve()
         {
