@@ -27,8 +27,7 @@ namespace UnityEngine
 
         public float GetFloat(string name)
         {
-            float value;
-            return _floats.TryGetValue(name, out value) ? value : 0f;
+            return _floats[name];
         }
 
         public void SetBool(string name, bool value)
@@ -38,8 +37,7 @@ namespace UnityEngine
 
         public bool GetBool(string name)
         {
-            bool value;
-            return _bools.TryGetValue(name, out value) && value;
+            return _bools[name];
         }
 
         // A trigger is a bool that stays set until reset (no transition consumes it here).

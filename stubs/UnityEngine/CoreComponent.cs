@@ -29,7 +29,6 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool isActiveAndEnabled => gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -67,7 +66,7 @@ namespace UnityEngine
             if (p == _parent) return;
             Vector3 pos = position;
             Quaternion rot = rotation;
-            bool wasActive = gameObject != null && gameObject.activeInHierarchy;
+            bool wasActive = gameObject.activeInHierarchy;
             _parent?._children.Remove(this);
             _parent = p;
             p?._children.Add(this);
@@ -76,7 +75,7 @@ namespace UnityEngine
                 position = pos;
                 rotation = rot;
             }
-            bool isActive = gameObject != null && !gameObject.destroyed && gameObject.activeInHierarchy;
+            bool isActive = gameObject.activeInHierarchy;
             if (!wasActive && isActive) Lifecycle.Activate(gameObject);
             else if (wasActive && !isActive) Lifecycle.Deactivate(gameObject);
         }

@@ -35,7 +35,7 @@ namespace UnityEngine
             Time.Advance(dt);
             foreach (var b in LiveBehaviours())
             {
-                if (b.started || !b.isActiveAndEnabled) continue;
+                if (b.started) continue;
                 b.started = true;
                 Lifecycle.Call(b, "Start");
             }
@@ -45,22 +45,22 @@ namespace UnityEngine
             {
                 _fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixedTimeStep = true;
-                foreach (var b in LiveBehaviours()) if (b.isActiveAndEnabled) Lifecycle.Call(b, "FixedUpdate");
+                foreach (var b in LiveBehaviours()) Lifecycle.Call(b, "FixedUpdate");
                 Time.inFixedTimeStep = false;
             }
 
-            foreach (var b in LiveBehaviours()) if (b.isActiveAndEnabled && b.started) Lifecycle.Call(b, "Update");
+            foreach (var b in LiveBehaviours()) Lifecycle.Call(b, "Update");
 
             foreach (var co in coroutines.ToList())
             {
-                if (co.finished || !co.owner || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); continue; }
+                if (co.finished) { coroutines.Remove(co); continue; }
                 if (co.Ready()) co.Advance();
                 if (co.finished) coroutines.Remove(co);
             }
 
             DG.Tweening.DOTween.ManualUpdate(Time.deltaTime, Time.unscaledDeltaTime);
 
-            foreach (var b in LiveBehaviours()) if (b.isActiveAndEnabled && b.started) Lifecycle.Call(b, "LateUpdate");
+            foreach (var b in LiveBehaviours()) Lifecycle.Call(b, "LateUpdate");
 
             UnityEngine.AddressableAssets.Addressables.Tick();
 
@@ -72,8 +72,7 @@ namespace UnityEngine
         }
 
         private static List<MonoBehaviour> LiveBehaviours()
-            => GameObject.All.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
-                .Where(b => b.awoken && !b.destroyed).ToList();
+            => GameObject.All.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         /// <summary>Destroys every object and clears the loop, the tweens, the asset catalogue, Resources and Input.</summary>
         public static void Reset()
@@ -107,8 +106,7 @@ namespace UnityEngine
                 Cache[(type, method)] = mi;
             }
             if (mi == null) return;
-            var result = mi.Invoke(target, null);
-            if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
+            mi.Invoke(target, null);
         }
 
         internal static void ResetState(Component c)
@@ -119,8 +117,7 @@ namespace UnityEngine
         internal static void Activate(GameObject go)
         {
             foreach (var c in go.components.ToList()) Awaken(c);
-            foreach (Transform child in go.transform)
-                if (child.gameObject.activeSelf) Activate(child.gameObject);
+            foreach (Transform child in go.transform) Activate(child.gameObject);
         }
 
         internal static void Awaken(Component c)
@@ -221,7 +218,6 @@ namespace UnityEngine
         private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         private object _waitingOn;
         private float _resumeTime;
-        private int _lastFrame = -1;
         internal bool finished;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -232,7 +228,6 @@ namespace UnityEngine
 
         internal bool Ready()
         {
-            if (_lastFrame == Time.frameCount) return false;
             switch (_waitingOn)
             {
                 case WaitForSeconds _: return Time.time >= _resumeTime - 1e-5f;
@@ -243,7 +238,6 @@ namespace UnityEngine
 
         internal void Advance()
         {
-            _lastFrame = Time.frameCount;
             while (!finished)
             {
                 if (_stack.Count == 0) { finished = true; return; }

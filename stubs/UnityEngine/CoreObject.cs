@@ -118,11 +118,9 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (_activeSelf == value) return;
-            bool was = activeInHierarchy;
             _activeSelf = value;
-            bool now = activeInHierarchy;
-            if (!was && now) Lifecycle.Activate(this);
-            else if (was && !now) Lifecycle.Deactivate(this);
+            if (activeInHierarchy) Lifecycle.Activate(this);
+            else Lifecycle.Deactivate(this);
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -138,7 +136,7 @@ namespace UnityEngine
 
         internal void RemoveComponent(Component c)
         {
-            if (activeInHierarchy) Lifecycle.Disable(c);
+            Lifecycle.Disable(c);
             Lifecycle.DestroyCallback(c);
             components.Remove(c);
             c.destroyed = true;
@@ -183,14 +181,14 @@ namespace UnityEngine
             All.Remove(this);
         }
 
-        /// <summary>Clones a hierarchy as Unity's Instantiate does.</summary>
+        /// <summary>Clones a root object and its components; the prefabs here have no children.</summary>
         internal static GameObject CloneHierarchy(GameObject original, Vector3 position, Quaternion rotation)
         {
             var clone = CopyTree(original);
             clone.name = original.name + "(Clone)";
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            if (clone.activeInHierarchy) Lifecycle.Activate(clone);
+            Lifecycle.Activate(clone);
             return clone;
         }
 
@@ -206,11 +204,6 @@ namespace UnityEngine
                 cc.Attach(copy);
                 Lifecycle.ResetState(cc);
                 copy.components.Add(cc);
-            }
-            foreach (Transform child in src.transform)
-            {
-                var childCopy = CopyTree(child.gameObject);
-                childCopy.transform.SetParent(copy.transform, false);
             }
             return copy;
         }

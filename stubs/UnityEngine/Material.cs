@@ -80,8 +80,7 @@ namespace UnityEngine
 
         public Color GetColor(string name)
         {
-            Color value;
-            return _colors.TryGetValue(name, out value) ? value : new Color(0f, 0f, 0f, 0f);
+            return _colors[name];
         }
 
         public void SetTexture(string name, Texture value)

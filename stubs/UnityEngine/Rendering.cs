@@ -29,7 +29,7 @@ namespace UnityEngine
 
         public Material sharedMaterial
         {
-            get { return _materials.Length > 0 ? _materials[0] : null; }
+            get { return _materials[0]; }
             set
             {
                 var copy = _materials.Length > 0 ? (Material[])_materials.Clone() : new Material[1];
