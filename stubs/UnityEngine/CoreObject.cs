@@ -32,8 +32,8 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !IsNull(o);
 
-        /// <summary>Copies this object; GameObjects copy their whole hierarchy.</summary>
-        internal virtual Object CloneObject()
+        /// <summary>Copies this object's fields, with an id of its own.</summary>
+        internal Object CloneObject()
         {
             var copy = (Object)MemberwiseClone();
             typeof(Object).GetField("_id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, ++_nextId);
@@ -82,11 +82,9 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-
-        public static ScriptableObject CreateInstance(Type type)
+        public static T CreateInstance<T>() where T : ScriptableObject
         {
-            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            var so = (T)Activator.CreateInstance(typeof(T), true);
             Lifecycle.Call(so, "OnEnable");
             return so;
         }
@@ -142,8 +140,7 @@ namespace UnityEngine
             c.destroyed = true;
         }
 
-        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 

@@ -37,7 +37,6 @@ namespace UnityEngine
         public Material(Shader shader)
         {
             this.shader = shader;
-            name = "";
         }
 
         public Material(Material source)

@@ -11,11 +11,6 @@ namespace UnityEngine
         private Vector2[] _uv = new Vector2[0];
         private int[] _triangles = new int[0];
 
-        public Mesh()
-        {
-            name = "";
-        }
-
         public Bounds bounds { get; private set; }
 
         public int vertexCount
