@@ -17,7 +17,7 @@ namespace UnityEngine
         public float fieldOfView { get; } = 60f;
         public float nearClipPlane { get; } = 0.3f;
 
-        // The first enabled camera, on an active object, tagged "MainCamera".
+        // The first camera, on an active object, tagged "MainCamera".
         public static Camera main
         {
             get
