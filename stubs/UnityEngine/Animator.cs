@@ -27,7 +27,7 @@ namespace UnityEngine
 
         public float GetFloat(string name)
         {
-            return _floats[name];
+            return _floats.GetValueOrDefault(name);
         }
 
         public void SetBool(string name, bool value)
@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public bool GetBool(string name)
         {
-            return _bools[name];
+            return _bools.GetValueOrDefault(name);
         }
 
         // A trigger is a bool that stays set until reset (no transition consumes it here).

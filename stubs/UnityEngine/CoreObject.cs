@@ -178,7 +178,7 @@ namespace UnityEngine
             All.Remove(this);
         }
 
-        /// <summary>Clones a root object and its components; the prefabs here have no children.</summary>
+        /// <summary>Clones an object with its components and children.</summary>
         internal static GameObject CloneHierarchy(GameObject original, Vector3 position, Quaternion rotation)
         {
             var clone = CopyTree(original);
@@ -202,6 +202,8 @@ namespace UnityEngine
                 Lifecycle.ResetState(cc);
                 copy.components.Add(cc);
             }
+            foreach (Transform child in src.transform)
+                CopyTree(child.gameObject).transform.SetParent(copy.transform, false);
             return copy;
         }
     }

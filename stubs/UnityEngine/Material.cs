@@ -79,7 +79,7 @@ namespace UnityEngine
 
         public Color GetColor(string name)
         {
-            return _colors[name];
+            return _colors.GetValueOrDefault(name);
         }
 
         public void SetTexture(string name, Texture value)
