@@ -46,7 +46,7 @@ namespace UnityEngine.EventSystems
         {
             get
             {
-                return s_Systems[0];
+                return s_Systems.Count > 0 ? s_Systems[0] : null;
             }
         }
 
