@@ -39,8 +39,9 @@ namespace DG.Tweening
             return all.Length;
         }
 
-        // Called by the stand-in frame loop every frame (in real DOTween this updates UpdateType.Manual tweens).
-        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
+        // Called by the stand-in frame loop every frame with the scaled frame time (in real DOTween
+        // this updates UpdateType.Manual tweens).
+        public static void ManualUpdate(float deltaTime)
         {
             foreach (var t in Roots.ToArray())
             {

@@ -58,7 +58,7 @@ namespace UnityEngine
                 if (co.finished) coroutines.Remove(co);
             }
 
-            DG.Tweening.DOTween.ManualUpdate(Time.deltaTime, Time.unscaledDeltaTime);
+            DG.Tweening.DOTween.ManualUpdate(Time.deltaTime);
 
             foreach (var b in LiveBehaviours()) Lifecycle.Call(b, "LateUpdate");
 
@@ -168,14 +168,12 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float deltaTime => inFixedTimeStep ? fixedDeltaTime : _deltaTime;
-        public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; } = 0.02f;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             _deltaTime = dt * timeScale;
             time += _deltaTime;
             frameCount++;
@@ -183,7 +181,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = _deltaTime = unscaledDeltaTime = 0;
+            time = _deltaTime = 0;
             timeScale = 1f;
             frameCount = 0;
         }
@@ -263,6 +261,5 @@ namespace UnityEngine
         public static void Log(object message) => Output.WriteLine(message);
         public static void LogWarning(object message) => Output.WriteLine("Warning: " + message);
         public static void LogError(object message) => Output.WriteLine("Error: " + message);
-        public static void LogException(Exception e) => Output.WriteLine("Exception: " + e);
     }
 }
