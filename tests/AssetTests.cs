@@ -140,6 +140,9 @@ namespace NORDEVEX.Tests
             var skin = Part<SkinnedMeshRenderer>(body.transform, "Skin", original);
             var hat = Part<MeshRenderer>(root, "Hat", original, active: false);
             var cape = Part<MeshRenderer>(root, "Cape", original);
+            var armor = new GameObject("Armor").transform;
+            armor.SetParent(root);
+            var plate = Part<MeshRenderer>(armor, "Plate", original);
 
             var mod = ScriptableObject.CreateInstance<CharacterModificationData>();
             mod.entries = new List<ModificationEntry>
@@ -148,6 +151,7 @@ namespace NORDEVEX.Tests
                 new ModificationEntry { name = "Hat", material = blue, visibility = true },
                 new ModificationEntry { name = "Cape", material = null, visibility = false },
                 new ModificationEntry { name = "Skin", material = blue, visibility = false },
+                new ModificationEntry { name = "Armor/Plate", material = red, visibility = false },
             };
             mod.ApplyModification(root);
 
@@ -158,6 +162,8 @@ namespace NORDEVEX.Tests
             Assert.True(hat.gameObject.activeSelf);
             Assert.Same(original, cape.sharedMaterial);
             Assert.False(cape.gameObject.activeSelf);
+            Assert.Same(red, plate.sharedMaterial);
+            Assert.False(plate.gameObject.activeSelf);
         }
 
         [Fact]

@@ -82,7 +82,13 @@ namespace UnityEngine
 
         public Transform Find(string n)
         {
-            return _children.Find(c => c.name == n);
+            var t = this;
+            foreach (var part in n.Split('/'))
+            {
+                t = t._children.Find(c => c.name == part);
+                if (t == null) return null;
+            }
+            return t;
         }
 
         public Vector3 position
