@@ -68,8 +68,7 @@ namespace UnityEngine
 
         public float GetFloat(string name)
         {
-            float value;
-            return _floats.TryGetValue(name, out value) ? value : 0f;
+            return _floats.GetValueOrDefault(name);
         }
 
         public void SetColor(string name, Color value)
@@ -89,8 +88,7 @@ namespace UnityEngine
 
         public Texture GetTexture(string name)
         {
-            Texture value;
-            return _textures.TryGetValue(name, out value) ? value : null;
+            return _textures.GetValueOrDefault(name);
         }
 
         public void EnableKeyword(string keyword)
