@@ -175,6 +175,8 @@ namespace NORDEVEX
 
         public void StartLoading()
         {
+            // A reference queued by both Load calls, or loaded by an earlier StartLoading, loads once.
+            _loadingReferences = _loadingReferences.Distinct().Where(r => !loadedReferences.ContainsKey(r)).ToList();
             // Snapshot of how many completions StartLoading waits for.
             _loadCount = _loadingReferences.Count;
             if (_loadCount == 0)

@@ -40,6 +40,7 @@ namespace NORDEVEX.Tests
             {
                 new EnemyDeathInfo { enemyID = EnemyID.Creep1, prefabRef = Ref("death", deathPrefab) },
                 new EnemyDeathInfo { enemyID = EnemyID.Creep3, prefabRef = Ref("death3", deathPrefab) },
+                new EnemyDeathInfo { enemyID = EnemyID.Creep2, prefabRef = shared },
             };
             var filter = new HashSet<EnemyID> { EnemyID.Creep1, EnemyID.Creep2, EnemyID.Ghoul_1, EnemyID.Mosquito_1 };
 
@@ -48,11 +49,11 @@ namespace NORDEVEX.Tests
             service.eventAssetLoaded += () => loaded++;
             service.LoadEnemyAssets(manifest, filter);
             service.LoadEnemyDeadAssets(deaths, filter);
-            Assert.Equal(new[] { EnemyID.Creep1 }, service.AllEnemyDeathID());
+            Assert.Equal(new[] { EnemyID.Creep1, EnemyID.Creep2 }, service.AllEnemyDeathID());
             Assert.Throws<KeyNotFoundException>(() => service.GetEnemyPrefab(EnemyID.Creep1));
 
             service.StartLoading();
-            // Three queued (the shared enemy prefab once, the missing one, the death prefab); the getter waits for its load.
+            // Three queued (the prefab shared by enemies and a death once, the missing one, the death prefab); the getter waits for its load.
             Assert.Same(enemyPrefab, service.GetEnemyPrefab(EnemyID.Creep2));
             Assert.Equal(1f / 3f, service.LoadingProgress, 5);
             Assert.Equal(0, loaded);
@@ -65,7 +66,11 @@ namespace NORDEVEX.Tests
             Assert.Null(service.GetEnemyPrefab(EnemyID.Mosquito_1));
             Assert.Throws<KeyNotFoundException>(() => service.GetEnemyPrefab(EnemyID.Creep3));
             Assert.Throws<KeyNotFoundException>(() => service.GetEnemyPrefab(EnemyID.Ghoul_1));
-            Assert.Throws<KeyNotFoundException>(() => service.GetEnemyDeathPrefab(EnemyID.Creep2));
+            Assert.Same(enemyPrefab, service.GetEnemyDeathPrefab(EnemyID.Creep2));
+            Assert.Throws<KeyNotFoundException>(() => service.GetEnemyDeathPrefab(EnemyID.Creep3));
+            // A second start has nothing new to load and reports at once.
+            service.StartLoading();
+            Assert.Equal(2, loaded);
         }
 
         [Fact]

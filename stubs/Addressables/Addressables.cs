@@ -93,8 +93,14 @@ namespace UnityEngine.AddressableAssets
             return !string.IsNullOrEmpty(RuntimeKey.ToString());
         }
 
+        // As in Unity, a reference whose load is still held refuses a second load with an invalid handle.
         public virtual AsyncOperationHandle<TObject> LoadAssetAsync<TObject>()
         {
+            if (m_Operation.IsValid())
+            {
+                Debug.LogError("Attempting to load AssetReference that has already been loaded.");
+                return default;
+            }
             var handle = Addressables.LoadAssetAsync<TObject>(RuntimeKey);
             m_Operation = handle;
             return handle;
