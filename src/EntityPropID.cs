@@ -58,11 +58,7 @@ namespace NORDEVEX
 
         Nightmare_2_Tornado_OnDie = 1004,
 
-        /// <summary>
-        /// This shares 1004 with Nightmare_2_Tornado_OnDie, so the two names give the same value
-        /// and cannot be told apart, including in a switch.
-        /// </summary>
-        BossLevel10_DeathMage_Projectile_OnHit = 1004,
+        BossLevel10_DeathMage_Projectile_OnHit = 1010,
 
         ImpDemon_AOEProjectile_OnHit = 1005,
 

@@ -64,6 +64,9 @@ namespace NORDEVEX.Tests
                 m.breakablePickupProps = new() { new() { propID = EntityPropID.CrystalRed, entityType = BreakableEntityType.Gold10 }, new() { entityType = BreakableEntityType.Gold10 } }; });
             Assert.Equal((prefab, null), (props.GetPrefab(EntityPropID.CrystalGreen), props.GetPrefab(EntityPropID.CrystalRed)));
             Assert.Equal(EntityPropID.CrystalRed, props.GetBreakableEntityTypeData(BreakableEntityType.Gold10).propID);
+            var bossShot = new GameObject("bossShot");
+            props.list = new() { new() { propID = EntityPropID.Nightmare_2_Tornado_OnDie, prefab = prefab }, new() { propID = EntityPropID.BossLevel10_DeathMage_Projectile_OnHit, prefab = bossShot } };
+            Assert.Equal((prefab, bossShot), (props.GetPrefab(EntityPropID.Nightmare_2_Tornado_OnDie), props.GetPrefab(EntityPropID.BossLevel10_DeathMage_Projectile_OnHit)));
         }
 
         [Fact]
