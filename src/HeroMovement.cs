@@ -123,9 +123,8 @@ namespace NORDEVEX
             var mouseToHeroDirection = (mousePosition - heroPosition).normalized;
             var heroForvardDirection = (heroForvardPosition - heroPosition).normalized;
 
-            // Vector3.Angle is unsigned, from 0 to 180, so only one turn direction of the camera
-            // is accounted for.
-            return Vector3.Angle(mouseToHeroDirection, heroForvardDirection);
+            // Signed about the up axis, so the camera may turn either way from world forward.
+            return Vector3.SignedAngle(mouseToHeroDirection, heroForvardDirection, Vector3.up);
         }       
 
         public void DenySpace(Vector3 position, float radius)
@@ -207,10 +206,11 @@ namespace NORDEVEX
                               {
                                   rg.isKinematic = false;
                               }
-                              runCompleteCallback?.Invoke();
-                              // Cleared only on completion. A killed sequence leaves Update
+                              // Cleared only on completion, before the callback, so a run it
+                              // starts keeps input blocked. A killed sequence leaves Update
                               // blocked and the rigidbody kinematic.
                               _movingToDefinedLocation = false;
+                              runCompleteCallback?.Invoke();
                           });
         }
        

@@ -51,7 +51,7 @@ public class HeroMovementSimplified : MonoBehaviour
 
         var v1 = (pinnedScreenMousePosition - playerPosition).normalized;
         var v2 = (pinnedBackPosition - playerPosition).normalized;
-        return Vector3.Angle(v1, v2);
+        return Vector3.SignedAngle(v1, v2, Vector3.up);
     }
 
 

@@ -55,6 +55,17 @@ namespace NORDEVEX.Tests
         }
 
         [Fact]
+        public void Movement_FollowsTheCameraTurnedToLookAlongX()
+        {
+            HostScene.Set(scene.Follower, "speed", 0f);
+            scene.Follower.transform.position = new Vector3(-10, 12, 0);
+            scene.Follower.transform.rotation = Quaternion.Euler(50, 90, 0);
+            Hold(0, 1, 10);
+            var position = scene.Hero.transform.position;
+            Assert.True(position.x > 0.9f && Mathf.Abs(position.z) < 0.01f);
+        }
+
+        [Fact]
         public void RunToLocation_ReachesTheTarget_BlocksInput_AndCallsBack()
         {
             bool done = false;
@@ -73,6 +84,11 @@ namespace NORDEVEX.Tests
             Assert.True(scene.Hero.GetComponent<Animator>().GetBool("Preview"));
             Assert.True(Vector3.Distance(target, scene.Hero.transform.position) < 1e-3f);
             Assert.True(Quaternion.Angle(Quaternion.Euler(0, 180, 0), scene.Hero.transform.rotation) < 0.1f);
+
+            // A callback that starts the next run keeps input blocked for it.
+            scene.HeroMovement.RunToLocation(Vector3.zero, Quaternion.identity, 1f, () => scene.HeroMovement.RunToLocation(target, Quaternion.identity, 1f, null));
+            Hold(1, 0, 85);
+            Assert.True(scene.HeroMovement.MovingToDefinedLocation);
         }
 
         [Fact]
@@ -97,7 +113,8 @@ namespace NORDEVEX.Tests
         public void TwinStick_FacesTheAimAndStrafes()
         {
             scene.GameService.CharacterControlMode = CharacterControlMode.TwinStick;
-            scene.CharacterService.CurrentAimingTarget = new Vector3(0, 0, 50);
+            // Far ahead, so the aim stays square to the sideways run.
+            scene.CharacterService.CurrentAimingTarget = new Vector3(0, 0, 500);
             var animator = scene.Hero.GetComponent<Animator>();
             Hold(1, 0, 30);
             Assert.True(scene.Hero.transform.forward.z > 0.95f);
@@ -159,6 +176,14 @@ namespace NORDEVEX.Tests
             Assert.True(animator.GetBool("Run"));
             Hold(0, 0, 1);
             Assert.False(animator.GetBool("Run"));
+
+            HostScene.Set(scene.Follower, "speed", 0f);
+            var camera = scene.Follower.transform;
+            camera.rotation = Quaternion.Euler(50, 90, 0);
+            camera.position = walker.transform.position - camera.forward * 14;
+            start = walker.transform.position;
+            Hold(0, 1, 50);
+            Assert.Equal(4f, walker.transform.position.x - start.x, 1);
         }
     }
 }
