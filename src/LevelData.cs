@@ -236,6 +236,8 @@ namespace NORDEVEX
             // Let set power numbers to something absurd
             
             const float totalPower = 1000*1000;
+            var configs = waves.SelectMany(w => w.enemyConfigs).ToList();
+            var oldNumbers = configs.ConvertAll(e => e.maxNumbers);
             
             // Set monster number
             foreach (var w in waves)
@@ -251,6 +253,14 @@ namespace NORDEVEX
             var statMod = levelDataManifest.GetStatMod(level);
             var scaleFactor = levelDataManifest.GetScaleFactor(level);
             LevelDataInfo totalScore = CalculateScore(statMod, scaleFactor);
+            if (totalScore.averageScore <= 0)
+            {
+                // Nothing scored (no enemy in the manifest, or a duration CalculateScore skips):
+                // the level is logged and its counts are put back.
+                Debug.LogWarning($"Level {level} has no score to balance");
+                for (int i = 0; i < configs.Count; i++) configs[i].maxNumbers = oldNumbers[i];
+                return;
+            }
 
             // Fix the Power Levels
             float ratio = score / totalScore.averageScore;

@@ -131,7 +131,7 @@ namespace NORDEVEX
                 var scoreIdx = levelScores.scores.FindIndex(x => x.level == lvlData.level);
                 if (scoreIdx == -1)
                 {
-                    Debug.LogWarning("No level idx " + scoreIdx);
+                    Debug.LogWarning("No level idx " + lvlData.level);
                     continue;
                 }
                 lvlData.BalanceToScore(levelScores.scores[scoreIdx].score);

@@ -111,6 +111,11 @@ namespace NORDEVEX.Tests
             // Level 2: (100*2*0.01 + 3 + 2) * 2^2 = 28 per enemy; ten seconds of (a+b)/10 average 2.8(a+b).
             level.BalanceToScore(84);
             Assert.Equal(new[] { 20, 10 }, level.waves[0].enemyConfigs.Select(c => c.maxNumbers));
+
+            // A level that scores nothing (here: 120 s or more) keeps its counts.
+            var unscored = Level(2, 120, Wave(0, Cfg(Creep1, BySeconds, 7, dur: 10)));
+            unscored.BalanceToScore(84);
+            Assert.Equal(7, unscored.waves[0].enemyConfigs[0].maxNumbers);
         }
 
         [Fact]
