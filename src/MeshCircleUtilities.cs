@@ -119,8 +119,7 @@ namespace NORDEVEX {
 
 
 
-            // Also stores the plane that CutWithPlane uses. The gizmo has to have drawn at least
-            // once, otherwise the plane keeps its default value.
+            // Also stores the plane that CutWithPlane uses.
             plane.SetNormalAndPosition(direction, pointOnPlane);
             Gizmos.color = planeColor;
 
@@ -136,6 +135,7 @@ namespace NORDEVEX {
         /// </summary>
         public void CutWithPlane() {
             Mesh mesh = this.GetComponent<MeshFilter>().sharedMesh;
+            DrawPlane();
             var sliceableMesh = new SliceableMesh(plane, mesh);
 
             sliceableMesh.ComputeNewMeshes();

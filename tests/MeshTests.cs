@@ -23,7 +23,7 @@ public class MeshTests : SceneTest
     private static void Call(object target, string method, params object[] args) =>
         target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
 
-    // The editor draws the gizmo, which stores the cutting plane, before the cut is asked for.
+    // No gizmo has been drawn, as in a player build: the cut sets its own plane.
     private static MeshCircleUtilities Cut(Mesh mesh, NP normal, Vector3 point)
     {
         var go = new GameObject("circle");
@@ -31,7 +31,6 @@ public class MeshTests : SceneTest
         var cutter = go.AddComponent<MeshCircleUtilities>();
         cutter.normalPlane = normal;
         cutter.pointOnPlane = point;
-        Call(cutter, "OnDrawGizmos");
         cutter.CutWithPlane();
         return cutter;
     }
