@@ -168,11 +168,10 @@ public class RGUtility
             }
         }
 
-        // For 4-way movement with both axes pressed, the signed comparison h > v decides which
-        // axis is kept.
+        // For 4-way movement with both axes pressed, the axis with the larger magnitude is kept.
         if (hor != 0 && vert != 0 && direction4)
         {
-            if (h > v)
+            if (Math.Abs(h) > Math.Abs(v))
             {
                 vert = 0;
             }
@@ -564,9 +563,8 @@ public class RGUtility
         foreach (var direction in Directions8)
         {
             var drop = location + direction;
-            // Coordinates must be greater than 0, so neighbours in row 0 and column 0 are never
-            // checked.
-            if (drop.x > 0 && drop.y > 0 && drop.x < texture.width && drop.y < texture.height)
+            // Neighbours outside the texture are skipped.
+            if (drop.x >= 0 && drop.y >= 0 && drop.x < texture.width && drop.y < texture.height)
             {
                 var posCol = texture.GetPixel(drop.x, drop.y);
                 if (posCol != Color.black && posCol != Color.clear)
@@ -602,8 +600,7 @@ public class RGUtility
 
     public static bool PatternMatch(Texture2D texture, RectInt rect, byte[,] pattern)
     {
-        // yMin is not checked against 0.
-        if (rect.xMin >= 0 && rect.xMax >= 0 && rect.xMax <= texture.width && rect.yMax <= texture.height)
+        if (rect.xMin >= 0 && rect.xMax >= 0 && rect.yMin >= 0 && rect.xMax <= texture.width && rect.yMax <= texture.height)
         {
             for (var i = 0; i < rect.width; i++)
             {
@@ -1253,9 +1250,8 @@ public class RGUtility
 
     public static void WriteBytes(byte[] bytes, string path)
     {
-        // OpenOrCreate does not truncate, so if the existing file is longer than bytes its tail is
-        // kept.
-        var stream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write);
+        // Create truncates an existing file, so none of a longer old file's tail is kept.
+        var stream = new FileStream(path, FileMode.Create, FileAccess.Write);
         var writer = new BinaryWriter(stream);
         for (int i = 0; i < bytes.Length; i++)
         {
@@ -1418,8 +1414,6 @@ public class RGUtility
         // constant mode.
         var oldLifetime = oldMinMaxCurveLifetime.constant;
         main.startLifetime = newLifetime;
-        oldMinMaxCurveLifetime = main.startLifetime;
-        var curveMultiplier = oldMinMaxCurveLifetime.curveMultiplier;
         var sizeOverLifetime = ps.sizeOverLifetime;
         var sizeCurveX = sizeOverLifetime.x.curve;
         var sizeCurveY = sizeOverLifetime.y.curve;
@@ -1441,7 +1435,7 @@ public class RGUtility
             }
 
             dupeCurveX.keys = keyCurvesX;
-            sizeOverLifetime.x = new ParticleSystem.MinMaxCurve(curveMultiplier, dupeCurveX);
+            sizeOverLifetime.x = new ParticleSystem.MinMaxCurve(sizeOverLifetime.x.curveMultiplier, dupeCurveX);
 
             var dupeCurveY = sizeOverLifetime.y.curve;
             var keyCurvesY = dupeCurveY.keys;
@@ -1451,7 +1445,7 @@ public class RGUtility
             }
 
             dupeCurveY.keys = keyCurvesY;
-            sizeOverLifetime.y = new ParticleSystem.MinMaxCurve(curveMultiplier, dupeCurveY);
+            sizeOverLifetime.y = new ParticleSystem.MinMaxCurve(sizeOverLifetime.y.curveMultiplier, dupeCurveY);
 
             var dupeCurveZ = sizeOverLifetime.z.curve;
             var keyCurvesZ = dupeCurveZ.keys;
@@ -1461,7 +1455,7 @@ public class RGUtility
             }
 
             dupeCurveZ.keys = keyCurvesZ;
-            sizeOverLifetime.z = new ParticleSystem.MinMaxCurve(curveMultiplier, dupeCurveZ);
+            sizeOverLifetime.z = new ParticleSystem.MinMaxCurve(sizeOverLifetime.z.curveMultiplier, dupeCurveZ);
         }
         else
         {
@@ -1475,7 +1469,7 @@ public class RGUtility
             }
 
             dupeCurveX.keys = keyCurves;
-            sizeOverLifetime.x = new ParticleSystem.MinMaxCurve(curveMultiplier, dupeCurveX);
+            sizeOverLifetime.x = new ParticleSystem.MinMaxCurve(sizeOverLifetime.size.curveMultiplier, dupeCurveX);
         }
     }
 

@@ -50,7 +50,7 @@ public class UtilityTests : SceneTest
         Assert.Equal(new[] { Vector2.up, Vector2.right, Vector2.down, Vector2.left }, dirs.Select(R.NormalizeToDirection4));
         Assert.Equal(new Vector2(1, -1), R.NormalizeMovement(0.5f, -0.2f, false));
         Assert.Equal(new Vector2(1, 0), R.NormalizeMovement(0.5f, -0.2f, true));
-        Assert.Equal(new Vector2(0, 1), R.NormalizeMovement(-0.9f, 0.1f, true));
+        Assert.Equal(new Vector2(-1, 0), R.NormalizeMovement(-0.9f, 0.1f, true));
         Assert.Equal(V(1, 0), R.PickDirectionByShortestDistance(Vector3.zero, new Vector3(3, 0, 1), R.Directions4));
         Assert.Equal(new Vector2(1, 2), R.AveragePoints(new List<V2> { V(0, 0), V(2, 4) }));
     }
@@ -205,7 +205,7 @@ public class UtilityTests : SceneTest
         var path = Path.GetTempFileName();
         R.WriteBytes(new byte[] { 1, 2, 3, 4 }, path);
         R.WriteBytes(new byte[] { 9 }, path);
-        Assert.Equal(new byte[] { 9, 2, 3, 4 }, File.ReadAllBytes(path));
+        Assert.Equal(new byte[] { 9 }, File.ReadAllBytes(path));
         File.Delete(path);
     }
 
@@ -256,10 +256,11 @@ public class UtilityTests : SceneTest
         main.duration = 3f;
         var size = ps.sizeOverLifetime;
         size.separateAxes = true;
-        size.y = new ParticleSystem.MinMaxCurve(1f, new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f)));
+        size.y = new ParticleSystem.MinMaxCurve(1.5f, new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f)));
         R.ChangeLifetimeAndSizeOverLifetimeModule(ps, 4f);
         Assert.Equal(4f, ps.main.startLifetime.constant);
         Assert.Equal(new[] { 0f, 0.5f, 0f, 0.25f }, new[] { size.x, size.y }.SelectMany(c => c.curve.keys.Select(k => k.time)));
+        Assert.Equal(new[] { 1f, 1.5f }, new[] { size.x, size.y }.Select(c => c.curveMultiplier));
         size.separateAxes = false;
         R.ChangeLifetimeAndSizeOverLifetimeModule(ps, 8f);
         Assert.Equal(new[] { 0f, 0.25f }, ps.sizeOverLifetime.size.curve.keys.Select(k => k.time));
