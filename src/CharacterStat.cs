@@ -294,7 +294,8 @@ namespace NORDEVEX
         }
 
         /// <summary>
-        /// Sets a stat to the given value by applying the difference as a powerup.
+        /// Sets a stat to the given value by applying the difference as a powerup, unscaled by the
+        /// modifiers so the stat lands on the value.
         /// </summary>
         /// <param name="statID"></param>
         /// <param name="newValue"></param>
@@ -306,7 +307,7 @@ namespace NORDEVEX
             {
                 powerupStatID = statID,
                 value = diff,
-            }, statMod);
+            }, new CharacterStatMod());
         }
 
         public float GetStatByID(PowerUpStatID statID)

@@ -11,10 +11,11 @@ namespace NORDEVEX
     public abstract class BonusPowerUpRuntimeType: IEquatable<BonusPowerUpRuntimeType> 
     {
         /// <summary>
-        /// Only Equals is overridden and not GetHashCode, so hash-based collections may treat equal
-        /// keys as different.
+        /// Each type hashes what its Equals compares, so equal keys meet in hash-based collections.
         /// </summary>
         public abstract bool Equals(BonusPowerUpRuntimeType other);
+
+        public abstract override int GetHashCode();
     }
     
     public class BonusPowerUpRuntimeDynamicResolverType: BonusPowerUpRuntimeType
@@ -36,6 +37,8 @@ namespace NORDEVEX
                    dynamicPowerUpResolver == typedOther.dynamicPowerUpResolver &&
                    instancedItem == typedOther.instancedItem;
         }
+
+        public override int GetHashCode() => HashCode.Combine(dynamicPowerUpResolver, instancedItem);
     }
     
     public class BonusPowerUpRuntimeCharacterPerkType: BonusPowerUpRuntimeType
@@ -56,6 +59,8 @@ namespace NORDEVEX
                    isPerk == typedOther.isPerk &&
                    characterPerk == typedOther.characterPerk;
         }
+
+        public override int GetHashCode() => HashCode.Combine(isPerk, characterPerk);
     }
 
     /// <summary>

@@ -127,10 +127,8 @@ namespace NORDEVEX
                     // A count of 2 selects tier 0; a count of 4 selects index 2.
                     var bonusIndex = tagEntry.Value - 2;
 
-                    // Counts beyond the last tier are clamped to it only when there is more than
-                    // one tier. With a single tier, a count of 3 gives index 1 and the guard below
-                    // applies nothing.
-                    if (bonusIndex >= tagEntry.Key.setBonuses.Count && tagEntry.Key.setBonuses.Count > 1)
+                    // Counts beyond the last tier are clamped to it, a single tier included.
+                    if (bonusIndex >= tagEntry.Key.setBonuses.Count && tagEntry.Key.setBonuses.Count > 0)
                     {
                         bonusIndex = tagEntry.Key.setBonuses.Count - 1;
                     }
@@ -142,7 +140,7 @@ namespace NORDEVEX
                         maxedSetBonusesCount++;
                     }
 
-                    // Stops out-of-range indexes for empty or single-tier lists.
+                    // Stops out-of-range indexes for empty lists.
                     if (bonusIndex < tagEntry.Key.setBonuses.Count)
                     {
                         var setBonus = tagEntry.Key.setBonuses[bonusIndex];

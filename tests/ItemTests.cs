@@ -212,5 +212,6 @@ public class ItemTests : SceneTest
         Assert.Equal((true, false, false), (key.Equals(Key(resolver, item)), key.Equals(Key(resolver, new(item.ItemData))), key.Equals(Key(So<SetBonusResolver>(), item))));
         Assert.Equal((true, false, false, false), (perk.Equals(Perk(true, K.ForbidStat)), perk.Equals(Perk(false, K.ForbidStat)),
             perk.Equals(Perk(true, K.None)), perk.Equals(key)));
+        Assert.Equal(2, new HashSet<BonusPowerUpRuntimeType> { key, Key(resolver, item), perk, Perk(true, K.ForbidStat) }.Count);
     }
 }

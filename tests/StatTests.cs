@@ -113,7 +113,7 @@ public class StatTests : SceneTest
         Assert.Equal(5f, stat.GetStatByID(P.Damage));
         stat.SetBonusProvider(new Bonus());
         Assert.Equal((8f, 5f), (stat.GetStatByID(P.Damage), stat.GetStatBaseByID(P.Damage)));
-        stat.SetStatValue(P.Damage, 20, new());
+        stat.SetStatValue(P.Damage, 20, new() { damageMod = 0.5f });
         stat.SetStatValue(P.GoldStart, 4, new());
         Assert.Equal((17f, 14, "damage", null), (stat.damage, stat.goldStart, stat.GetStatNameByID(P.Damage), stat.GetStatNameByID(P.GoldStart)));
 
@@ -159,7 +159,7 @@ public class StatTests : SceneTest
     }
 
     [Fact]
-    public void SetBonusPastLastTier_ClampsOnlyWithSeveralTiers_InspectDoesNot()
+    public void SetBonusPastLastTier_ClampsToTheLastTier_InspectDoesNot()
     {
         ItemTag one = Tag("One", Tier(P.Damage, 10)), two = Tag("Two", Tier(P.Armor, 1), Tier(P.Armor, 5)), none = Tag("None");
         var items = Enumerable.Range(0, 4).Select(_ => Inst(0, 0, one, two, none)).Append(Inst(0, 0, one)).ToList();
@@ -167,7 +167,7 @@ public class StatTests : SceneTest
         var stat = Apply(provider, Character(), items.Take(2), out int maxed);
         Assert.Equal((1, 10f, 1f), (maxed, stat.damage, stat.armor));
         stat = Apply(provider, Character(), items, out maxed);
-        Assert.Equal((1, 0f, 5f), (maxed, stat.damage, stat.armor));
+        Assert.Equal((2, 10f, 5f), (maxed, stat.damage, stat.armor));
 
         var log = Logged(() =>
         {
