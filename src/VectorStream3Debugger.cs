@@ -62,13 +62,13 @@ namespace NORDEVEX
 					// The look-at stream is read with the same index, so it needs at least as many
 					// entries as the main stream.
 					lookAtPoint = _vectorStream3LookAt.stream[i];
-					lookAtPointNext = _vectorStream3LookAt.stream[math.clamp(i + 1, 1, count - 1)];
+					lookAtPointNext = _vectorStream3LookAt.stream[math.clamp(i + 1, 0, count - 1)];
 				}
 
 				float3 stream = _vectorStream3.stream[i];
 				// The last point pairs with itself, giving a zero-length segment instead of
 				// reading past the end.
-				float3 streamNext = _vectorStream3.stream[math.clamp(i + 1, 1, count - 1)];
+				float3 streamNext = _vectorStream3.stream[math.clamp(i + 1, 0, count - 1)];
 
 				if(relative)
 				{
