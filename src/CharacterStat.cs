@@ -72,10 +72,10 @@ namespace NORDEVEX
         /// Percentage-style stat turned into a multiplier: moveSpeed 20 gives 1 + 20 * 0.01 = 1.2,
         /// and -50 gives 0.5.
         /// </summary>
-        public float MoveSpeedMod { get { return 1 + (float)moveSpeed * 0.01f; } }
-        public float ResourceGainMod { get { return 1 + (float)resourceGain * 0.01f; } }
-        public float ExperienceGainMod { get { return 1 + (float)expGain * 0.01f; } }
-        public float DashCooldownMod { get { return 1 + (float)dashCooldownMod * 0.01f; } }
+        public float MoveSpeedMod { get { return 1 + moveSpeed * 0.01f; } }
+        public float ResourceGainMod { get { return 1 + resourceGain * 0.01f; } }
+        public float ExperienceGainMod { get { return 1 + expGain * 0.01f; } }
+        public float DashCooldownMod { get { return 1 + dashCooldownMod * 0.01f; } }
 
         /// <summary>
         /// Optional source of runtime bonuses; while it is unset, GetStatByID returns the stored
