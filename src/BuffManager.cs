@@ -80,8 +80,7 @@ namespace NORDEVEX
 
             foreach ((BuffKey key, float value) in _buffDict)
             {
-                BuffKey thisKey = key;
-                if (thisKey.buffID == buffID)
+                if (key.buffID == buffID)
                 {
                     result += value;
                 }
