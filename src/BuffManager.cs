@@ -135,17 +135,17 @@ namespace NORDEVEX
 
         public Dictionary<BuffID, float> GetAllCurrentBuff()
         {
-            var tempDebuff = new Dictionary<BuffID, float>();
+            var currentBuffs = new Dictionary<BuffID, float>();
             foreach (BuffID buffID in _buffIDArray)
             {
                 // Zero and negative totals are left out; each call builds a new dictionary.
                 if (_buffArray[(int) buffID] > 0)
                 {
-                    tempDebuff.Add(buffID, _buffArray[(int)buffID]);
+                    currentBuffs.Add(buffID, _buffArray[(int)buffID]);
                 }
             }
 
-            return tempDebuff;
+            return currentBuffs;
         }
     }
 }
