@@ -28,10 +28,10 @@ namespace NORDEVEX
             }
             foreach (var archetype in archetypes)
             {
-                var x = archetype.aspects.Find(x => x.characterID == charID );
-                if (flag && x != null)
+                var aspect = archetype.aspects.Find(x => x.characterID == charID );
+                if (flag && aspect != null)
                 {
-                    return x;
+                    return aspect;
                 }
             }
             
