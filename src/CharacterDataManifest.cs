@@ -20,7 +20,6 @@ namespace NORDEVEX
         /// </summary>
         public CharacterData Find(CharacterID charID)
         {
-            bool flag = true;
             var rst = list.Find(x => x.characterID == charID);
             if (rst != null)
             {
@@ -29,7 +28,7 @@ namespace NORDEVEX
             foreach (var archetype in archetypes)
             {
                 var aspect = archetype.aspects.Find(x => x.characterID == charID );
-                if (flag && aspect != null)
+                if (aspect != null)
                 {
                     return aspect;
                 }
