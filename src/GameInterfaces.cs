@@ -619,11 +619,8 @@ namespace NORDEVEX {
 	}
 	
 	public interface IMapGeneratorHandler {
-		/// <summary>
-		/// The parameter names are swapped against their types: this overload takes a FloorPiece.
-		/// </summary>
-		void ProcessMapObject(GameObject gameObject, in FloorPiece majorPiece);
-		void ProcessMapObject(GameObject gameObject, in MajorPiece floorPiece);
+		void ProcessMapObject(GameObject gameObject, in FloorPiece floorPiece);
+		void ProcessMapObject(GameObject gameObject, in MajorPiece majorPiece);
 		void ProcessProp(GameObject gameObject, in PropData propData);
 	}
 	
