@@ -15,14 +15,14 @@ namespace NORDEVEX
         /// </summary>
         public int GetStateIndex(AnimStateID stateID)
         {
-            int state = 0;
+            int index = 0;
             foreach (var animationState in animationStates)
             {
                 if (animationState.stateID == stateID)
                 {
-                    return state;
+                    return index;
                 }
-                state++;
+                index++;
             }
 
             return -1;
