@@ -38,12 +38,10 @@ namespace NORDEVEX
             // must allow a negative value.
             if (balanceConfig == null) return -1;
                     
-            float value = (maxHealth * (1f + statMod.healthMod) * balanceConfig.enemyHealthWeight +
-                           speed * balanceConfig.enemySpeedWeight +
-                           (Mathf.Max(damage, damageProjectile)) * (1f + statMod.damageMod) * balanceConfig.enemyDamageWeight) *
-                          scoreModifier;
-            
-            return value;
+            return (maxHealth * (1f + statMod.healthMod) * balanceConfig.enemyHealthWeight +
+                    speed * balanceConfig.enemySpeedWeight +
+                    (Mathf.Max(damage, damageProjectile)) * (1f + statMod.damageMod) * balanceConfig.enemyDamageWeight) *
+                   scoreModifier;
         }
 
         public FrameAnimationData animationData;
