@@ -26,7 +26,7 @@ namespace NORDEVEX
         public string difficultyNameUI;
     }
     #endregion
-    #region StatusEffectCollection
+    #region DifficultyManifest
 
     /// <summary>
     /// Must sit at Resources/Manifests/DifficultyManifest for DifficultyModifierData.Name and
