@@ -17,8 +17,7 @@ namespace NORDEVEX
         /// </summary>
         public int GetRoomBaseSize(int level)
         {
-            int roomSizeIndex = Mathf.RoundToInt(roomSizeStartValue + Mathf.Log(level + 1) * roomSizeScaleValue);
-            return roomSizeIndex;
+            return Mathf.RoundToInt(roomSizeStartValue + Mathf.Log(level + 1) * roomSizeScaleValue);
         }
 
         public int roomMininumDimension = 4;
@@ -29,10 +28,7 @@ namespace NORDEVEX
         /// </summary>
         public int GetRoomMinDimension(int level)
         {
-            int minDimension =
-                Mathf.RoundToInt(roomMininumDimension + roomDimensionScaleFactor * Mathf.Log10(level + 1));
-            
-            return minDimension;
+            return Mathf.RoundToInt(roomMininumDimension + roomDimensionScaleFactor * Mathf.Log10(level + 1));
         }
 
         /// <summary>
