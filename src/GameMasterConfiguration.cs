@@ -49,8 +49,8 @@ namespace NORDEVEX
             List<Vector2Int> dimensionList = new List<Vector2Int>();
                     
             // With baseSize 40 and jitter 0.25 the allowed area is 30 to 50.
-            float n = baseSize * (1 - roomSizeJitterThreshold);
-            float n2 = baseSize * (1 + roomSizeJitterThreshold);
+            float minArea = baseSize * (1 - roomSizeJitterThreshold);
+            float maxArea = baseSize * (1 + roomSizeJitterThreshold);
  
             // Both sides stay below baseSize / 2 and at least minDimension; if minDimension is too
             // large, the list comes back empty.
@@ -59,7 +59,7 @@ namespace NORDEVEX
                 for (int j = minDimension; j < (baseSize / 2); j++)
                 {
                     float area = i * j;
-                    if (area >= n && area <= n2)
+                    if (area >= minArea && area <= maxArea)
                     {
                         if(Ratio(i,j) >= roomSizeRatioMin) dimensionList.Add(new Vector2Int(i, j));
                     }
