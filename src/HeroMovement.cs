@@ -177,8 +177,8 @@ namespace NORDEVEX
                 rg.isKinematic = true;
             }
             
-            var vector = targetPosition - transform.position;
-            var distance = vector.magnitude;
+            var toTarget = targetPosition - transform.position;
+            var distance = toTarget.magnitude;
             _movingToDefinedLocation = true;
 
             var moveSpeed = Mathf.Max(0, _heroMovementProvider.MoveSpeed) * speedupFactor;
@@ -194,7 +194,7 @@ namespace NORDEVEX
             animator.SetFloat("VelZ", 1);
 
             return DOTween.Sequence()
-                          .Append(transform.DORotateQuaternion(Quaternion.LookRotation(vector, Vector3.up), speedRotate * 0.015f).SetEase(Ease.Linear))
+                          .Append(transform.DORotateQuaternion(Quaternion.LookRotation(toTarget, Vector3.up), speedRotate * 0.015f).SetEase(Ease.Linear))
                           .Join(transform.DOMove(targetPosition, duration, false).SetEase(Ease.Linear))
                           .AppendCallback(() => animator.SetBool("Run", false))
                           .Append(transform.DORotateQuaternion(completeRotation, speedRotate * 0.015f).SetEase(Ease.Linear))
