@@ -265,15 +265,15 @@ namespace NORDEVEX
 
                 Vector3 movement = Vector3.zero;
 
-                float isZeroController = Mathf.Sqrt(horizontal * horizontal + vertical * vertical);
+                float inputLength = Mathf.Sqrt(horizontal * horizontal + vertical * vertical);
 
                 // Inputs whose length is not close to 1 are reshaped to component times
                 // |component| / length. Example: (0.5, 0.5) with length 0.707 gives (0.354,
                 // 0.354).
-                if (isZeroController > 0 && !Approximately(isZeroController, 1, 0.1f))
+                if (inputLength > 0 && !Approximately(inputLength, 1, 0.1f))
                 {
-                    horizontal = horizontal * Mathf.Abs(horizontal) / isZeroController;
-                    vertical = vertical * Mathf.Abs(vertical) / isZeroController;
+                    horizontal = horizontal * Mathf.Abs(horizontal) / inputLength;
+                    vertical = vertical * Mathf.Abs(vertical) / inputLength;
                     
                 }
 
