@@ -89,9 +89,8 @@ public class HeroMovementSimplified : MonoBehaviour
     public static Vector3 Movement()
     {
         bool useRawInput = true;
-        int useRawInputNum = useRawInput ? 1 : 0;
-        float horizontalSpeed = useRawInputNum == 0 ? Input.GetAxis("Horizontal") : Input.GetAxisRaw("Horizontal");
-        float verticalSpeed = useRawInputNum == 0 ? Input.GetAxis("Vertical") : Input.GetAxisRaw("Vertical");
+        float horizontalSpeed = useRawInput ? Input.GetAxisRaw("Horizontal") : Input.GetAxis("Horizontal");
+        float verticalSpeed = useRawInput ? Input.GetAxisRaw("Vertical") : Input.GetAxis("Vertical");
         Remap(ref horizontalSpeed);
         Remap(ref verticalSpeed);
         var position = Vector3.zero;
@@ -120,9 +119,8 @@ public class HeroMovementSimplified : MonoBehaviour
     private void Update()
     {
         bool useRawInput = true;
-        int useRawInputNum = useRawInput ? 1 : 0;
-        float horizontalSpeed = useRawInputNum == 0 ? Input.GetAxis("Horizontal") : Input.GetAxisRaw("Horizontal");
-        float verticalSpeed = useRawInputNum == 0 ? Input.GetAxis("Vertical") : Input.GetAxisRaw("Vertical");
+        float horizontalSpeed = useRawInput ? Input.GetAxisRaw("Horizontal") : Input.GetAxis("Horizontal");
+        float verticalSpeed = useRawInput ? Input.GetAxisRaw("Vertical") : Input.GetAxis("Vertical");
         Remap(ref horizontalSpeed);
         Remap(ref verticalSpeed);
         var position = Vector3.zero;
