@@ -49,9 +49,9 @@ public class HeroMovementSimplified : MonoBehaviour
             pinnedScreenMousePosition = lookCamera.ScreenToWorldPoint(basePosition).ToPinnedY();
         }
 
-        var v1 = (pinnedScreenMousePosition - playerPosition).normalized;
-        var v2 = (pinnedBackPosition - playerPosition).normalized;
-        return Vector3.SignedAngle(v1, v2, Vector3.up);
+        var screenUpDirection = (pinnedScreenMousePosition - playerPosition).normalized;
+        var forwardDirection = (pinnedBackPosition - playerPosition).normalized;
+        return Vector3.SignedAngle(screenUpDirection, forwardDirection, Vector3.up);
     }
 
 
