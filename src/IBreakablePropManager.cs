@@ -21,9 +21,6 @@ namespace NORDEVEX
         void SpawnLootRay(Entity propEntity, float3 spawnPosition, BreakableEntityType pickUpType);
         void HandleOnClearMap();
 
-        /// <summary>
-        /// The name is not explained in the shown code, so pass it on as given.
-        /// </summary>
         void ProcessQuestBreakBarrel(int c);
     }
 }
