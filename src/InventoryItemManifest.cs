@@ -51,9 +51,9 @@ namespace NORDEVEX
                         // componentData must be set whenever hasComponent is true, or this throws.
                         if(weaponData.componentData.components.Count > 0)
                         {
-                            foreach (var itemer in weaponData.componentData.components)
+                            foreach (var component in weaponData.componentData.components)
                             {
-                                yield return itemer;
+                                yield return component;
                             }
                         }
                     }
