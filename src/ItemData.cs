@@ -260,47 +260,39 @@ namespace NORDEVEX
             {
                 case Dir.Down:
                     {
-                        using IEnumerator<Vector2Int> enumerator = mask.AllValues().GetEnumerator();
-                        while (enumerator.MoveNext())
+                        foreach (Vector2Int cell in mask.AllValues())
                         {
-                            Vector2Int current = enumerator.Current;
-                            list.Add(offset + current);
+                            list.Add(offset + cell);
                         }
                         break;
                     }
                 case Dir.Up:
                     {
-                        using IEnumerator<Vector2Int> enumerator2 = mask.AllValues().GetEnumerator();
-                        while (enumerator2.MoveNext())
+                        foreach (Vector2Int cell in mask.AllValues())
                         {
-                            Vector2Int current2 = enumerator2.Current;
                             // Up is a half turn: both axes are flipped, which keeps the size width
                             // by height.
-                            list.Add(offset + new Vector2Int(width - 1 - current2.x, height - current2.y - 1));
+                            list.Add(offset + new Vector2Int(width - 1 - cell.x, height - cell.y - 1));
                         }
                         break;
                     }
                 case Dir.Left:
                     {
-                        using IEnumerator<Vector2Int> enumerator3 = mask.AllValues().GetEnumerator();
-                        while (enumerator3.MoveNext())
+                        foreach (Vector2Int cell in mask.AllValues())
                         {
-                            Vector2Int current3 = enumerator3.Current;
                             // Left footprint is height wide and width tall, so the old y becomes x
                             // and x is flipped against width.
-                            list.Add(offset + new Vector2Int(current3.y, width - 1 - current3.x));
+                            list.Add(offset + new Vector2Int(cell.y, width - 1 - cell.x));
                         }
                         break;
                     }
                 case Dir.Right:
                     {
-                        using IEnumerator<Vector2Int> enumerator4 = mask.AllValues().GetEnumerator();
-                        while (enumerator4.MoveNext())
+                        foreach (Vector2Int cell in mask.AllValues())
                         {
-                            Vector2Int current4 = enumerator4.Current;
                             // Right is the mirror of Left: y is flipped against height and becomes
                             // x, while the old x becomes y.
-                            list.Add(offset + new Vector2Int(height - current4.y - 1, current4.x));
+                            list.Add(offset + new Vector2Int(height - cell.y - 1, cell.x));
                         }
                         break;
                     }
