@@ -340,11 +340,11 @@ namespace NORDEVEX
                     break;
                 case Dir.Left:
                 case Dir.Right:
-                    for (int k = 0; k < height; k++)
+                    for (int i = 0; i < height; i++)
                     {
-                        for (int l = 0; l < width; l++)
+                        for (int j = 0; j < width; j++)
                         {
-                            list.Add(offset + new Vector2Int(k, l));
+                            list.Add(offset + new Vector2Int(i, j));
                         }
                     }
                     break;
