@@ -106,7 +106,7 @@ namespace NORDEVEX
                 }
 
                 // maxNumbers 30 over 10 seconds gives 3 per second.
-                float mps = (float)maxNumbers / (float)spawnDuration;
+                float mps = (float)maxNumbers / spawnDuration;
                 return mps;
             }
         }
