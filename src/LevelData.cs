@@ -359,7 +359,7 @@ namespace NORDEVEX
             int finalIndex = Mathf.RoundToInt(levelDuration);
             for (int t = 0; t <= finalIndex; t++)
             {
-                int nt2 = t + 1;
+                int endTime = t + 1;
 
                 EnemyGroup enemyGroup = new EnemyGroup()
                 {
@@ -373,7 +373,7 @@ namespace NORDEVEX
                 {
                     foreach (var e in w.enemyConfigs)
                     {
-                        if (IsWithinTimeRange(t, nt2, w, e))
+                        if (IsWithinTimeRange(t, endTime, w, e))
                         {
                             // Immediate puts all enemies in their start second; BySeconds adds the
                             // per-second rate each second; Burst adds one interval's worth per
