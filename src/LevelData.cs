@@ -35,16 +35,16 @@ namespace NORDEVEX
         /// </summary>
         public List<EnemyID> GetAllEnemyIDs()
         {
-            List<EnemyID> l = new List<EnemyID>();
+            List<EnemyID> enemyIDs = new List<EnemyID>();
             foreach (var e in enemyConfigs)
             {
-                if (!l.Contains(e.enemyID))
+                if (!enemyIDs.Contains(e.enemyID))
                 {
-                    l.Add(e.enemyID);
+                    enemyIDs.Add(e.enemyID);
                 }
             }
 
-            return l;
+            return enemyIDs;
         }
     }
 
@@ -126,19 +126,19 @@ namespace NORDEVEX
 
         public List<EnemyID> GetAllEnemyIDsCurrentLevel()
         {
-            List<EnemyID> l = new List<EnemyID>();
+            List<EnemyID> enemyIDs = new List<EnemyID>();
             foreach (var w in waves)
             {
                 foreach (var e in w.GetAllEnemyIDs())
                 {
-                    if (!l.Contains(e))
+                    if (!enemyIDs.Contains(e))
                     {
-                        l.Add(e);
+                        enemyIDs.Add(e);
                     }
                 }
             }
 
-            return l;
+            return enemyIDs;
         }
 
         public int TotalEnemy()
