@@ -112,7 +112,7 @@ namespace NORDEVEX
             for (var i = 0; i < scores.Count; i++)
             {
                 var score = scores[i];
-                accumulatedExp += (double) score.totalExperiences;
+                accumulatedExp += score.totalExperiences;
                 accumulatedGold += score.totalGold;
                 score.accumulatedExperiences = (long) accumulatedExp;
                 score.accumulatedGold = accumulatedGold;
