@@ -32,8 +32,7 @@ namespace NORDEVEX
 			scores.Clear();
 			for (int i = 0; i < levelCount; i++)
 			{
-				var at = (float) i;
-				var ppo = Mathf.Pow(this.factor, at);
+				var ppo = Mathf.Pow(this.factor, i);
 				var value = baseScore * ppo * (1 + i * increasePerLevel);
 				scores.Add(new Score()
 				{
