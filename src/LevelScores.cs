@@ -32,8 +32,8 @@ namespace NORDEVEX
 			scores.Clear();
 			for (int i = 0; i < levelCount; i++)
 			{
-				var ppo = Mathf.Pow(this.factor, i);
-				var value = baseScore * ppo * (1 + i * increasePerLevel);
+				var factorPower = Mathf.Pow(this.factor, i);
+				var value = baseScore * factorPower * (1 + i * increasePerLevel);
 				scores.Add(new Score()
 				{
 					level = i,
