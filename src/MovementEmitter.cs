@@ -15,7 +15,7 @@ namespace NORDEVEX
 
         private IMovementUpdate _mover;
         private Vector3 _lastPosition;
-        private float _totalDist;
+        private float _distanceToNextEmit;
         private float _lastEmitTime;
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace NORDEVEX
             // With no movement transform the start point is the world origin, so the first move
             // measures its distance from there.
             _lastPosition = (_mover.MovementTransform != null) ? _mover.MovementTransform.position : Vector3.zero;
-            _totalDist = 0;
+            _distanceToNextEmit = 0;
         }
         private void OnDestroy()
         {
@@ -60,14 +60,14 @@ namespace NORDEVEX
             float dist = Vector3.Distance(pos, _lastPosition);
             // Counts down the distance left before the next emit; starting at zero means the first
             // movement that covers any distance emits at once.
-            _totalDist -= dist;
+            _distanceToNextEmit -= dist;
             _lastPosition = pos;
 
-            if(_totalDist < 0)
+            if(_distanceToNextEmit < 0)
             {
                 // With emitDistance 1 and jitter 0.5 the next emit falls after 0.5 to 1.5 units of
                 // travel.
-                _totalDist = emitDistance + Random.Range(-emitDistanceJitter, emitDistanceJitter);
+                _distanceToNextEmit = emitDistance + Random.Range(-emitDistanceJitter, emitDistanceJitter);
                 Emit(pos, tr.rotation * Quaternion.Euler(rotateAxis));
             }
         }
