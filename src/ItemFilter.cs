@@ -78,7 +78,7 @@ namespace NORDEVEX
         }
 
         /// <summary>
-        /// Anything that is not weapon data counts as an accessory, including shields stored as
+        /// Anything that is not weapon data counts as an accessory; shields stored as
         /// weapon data are not accessories.
         /// </summary>
         bool IsAccessory(InventoryItemData itemData)
