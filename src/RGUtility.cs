@@ -1272,8 +1272,7 @@ public class RGUtility
             {
                 // Each cell takes two bytes, read column by column (x outer, y inner), the same
                 // order BytesFrom2DCharArray writes.
-                var num = reader.ReadInt16();
-                arr[x, y] = (char)num;
+                arr[x, y] = (char)reader.ReadInt16();
             }
         }
 
