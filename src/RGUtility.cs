@@ -701,21 +701,21 @@ public class RGUtility
     /// <summary>
     /// Unlike ShuffleList, this reorders the given list in place.
     /// </summary>
-    public static void Shuffle<T>(URandom rand, List<T> array)
+    public static void Shuffle<T>(URandom rand, List<T> list)
     {
-        if (array.Count <= 1)
+        if (list.Count <= 1)
         {
             return;
         }
 
-        for (int i = 0; i < array.Count; i++)
+        for (int i = 0; i < list.Count; i++)
         {
-            int randomIndex = rand.Next(0, array.Count - 1);
+            int randomIndex = rand.Next(0, list.Count - 1);
             if (i != randomIndex)
             {
-                var temp = array[randomIndex];
-                array[randomIndex] = array[i];
-                array[i] = temp;
+                var temp = list[randomIndex];
+                list[randomIndex] = list[i];
+                list[i] = temp;
             }
         }
     }
