@@ -209,8 +209,7 @@ public class RGUtility
             Vector2 sum = Vector2.zero;
             foreach (var point in points)
             {
-                Vector2 temp = point;
-                sum += temp;
+                sum += point;
             }
 
             return sum / points.Count;
