@@ -54,26 +54,26 @@ namespace NORDEVEX
             // x and z give the level's left edge and width; y and w give its lower z edge and
             // depth.
             var levelMapRect = _levelLayoutProvider.GetLevelLayoutRect();
-            Vector3 normal = Vector3.zero;
+            Vector3 cutPoint = Vector3.zero;
             Mesh newMesh = null;
             // Plane offsets are relative to the effect centre, since the circle is built at the
             // origin. Example: centre x 1, radius 3, left edge 0 puts the cut at x -1, keeping the
             // positive side.
             if (ctrPosition.x - radiusFire < levelMapRect.x)
             {
-                normal.x = levelMapRect.x - ctrPosition.x;
-                Plane center = new Plane();
-                center.SetNormalAndPosition(Vector3.right, normal);
-                var slicer = new SliceableMesh(center, mesh);
+                cutPoint.x = levelMapRect.x - ctrPosition.x;
+                Plane cutPlane = new Plane();
+                cutPlane.SetNormalAndPosition(Vector3.right, cutPoint);
+                var slicer = new SliceableMesh(cutPlane, mesh);
                 slicer.ComputeNewMeshes();
                 newMesh = slicer.PositiveSideMesh;
             }
             else if (ctrPosition.x + radiusFire > levelMapRect.x + levelMapRect.z)
             {
-                normal.x = levelMapRect.x + levelMapRect.z - ctrPosition.x;
-                Plane center = new Plane();
-                center.SetNormalAndPosition(Vector3.right, normal);
-                var slicer = new SliceableMesh(center, mesh);
+                cutPoint.x = levelMapRect.x + levelMapRect.z - ctrPosition.x;
+                Plane cutPlane = new Plane();
+                cutPlane.SetNormalAndPosition(Vector3.right, cutPoint);
+                var slicer = new SliceableMesh(cutPlane, mesh);
                 slicer.ComputeNewMeshes();
                 newMesh = slicer.NegativeSideMesh;
             }
@@ -82,19 +82,19 @@ namespace NORDEVEX
             // opposite its x counterpart. This cut starts from the x-trimmed mesh when one exists.
             if (ctrPosition.z - radiusFire < levelMapRect.y)
             {
-                normal.y = -(levelMapRect.y - ctrPosition.z);
-                Plane center = new Plane();
-                center.SetNormalAndPosition(Vector3.up, normal);
-                var slicer = new SliceableMesh(center, newMesh != null ? newMesh : mesh);
+                cutPoint.y = -(levelMapRect.y - ctrPosition.z);
+                Plane cutPlane = new Plane();
+                cutPlane.SetNormalAndPosition(Vector3.up, cutPoint);
+                var slicer = new SliceableMesh(cutPlane, newMesh != null ? newMesh : mesh);
                 slicer.ComputeNewMeshes();
                 newMesh = slicer.NegativeSideMesh;
             }
             else if (ctrPosition.z + radiusFire > levelMapRect.y + levelMapRect.w)
             {
-                normal.y = -(levelMapRect.y + levelMapRect.w - ctrPosition.z);
-                Plane center = new Plane();
-                center.SetNormalAndPosition(Vector3.up, normal);
-                var slicer = new SliceableMesh(center, newMesh != null ? newMesh : mesh);
+                cutPoint.y = -(levelMapRect.y + levelMapRect.w - ctrPosition.z);
+                Plane cutPlane = new Plane();
+                cutPlane.SetNormalAndPosition(Vector3.up, cutPoint);
+                var slicer = new SliceableMesh(cutPlane, newMesh != null ? newMesh : mesh);
                 slicer.ComputeNewMeshes();
                 newMesh = slicer.PositiveSideMesh;
             }
