@@ -489,7 +489,7 @@ namespace NORDEVEX {
 		void StopMusic();
 		void ResumeMusic(float delay);
 		/// <returns>Unique ID of playing sound</returns>
-		int PlayControllableSFXSound(GameSoundID sfxElevatorUp, bool loop, float fadeIn, float fadeOut);
+		int PlayControllableSFXSound(GameSoundID soundID, bool loop, float fadeIn, float fadeOut);
 		int PlayControllableSfxSoundAudioBundle(AudioBundle audioBundle, bool loop, float fadeIn, float fadeOut);
 		void StopSound(int audioID);
 		/// <summary>

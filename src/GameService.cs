@@ -140,7 +140,7 @@ namespace NORDEVEX
         void ISoundPlayer.PlayThrottledSFXSound(AudioBundle audioBundle, float interval) => throw new NotSupportedException();
         void ISoundPlayer.StopMusic() => throw new NotSupportedException();
         void ISoundPlayer.ResumeMusic(float delay) => throw new NotSupportedException();
-        int ISoundPlayer.PlayControllableSFXSound(GameSoundID sfxElevatorUp, bool loop, float fadeIn, float fadeOut) => throw new NotSupportedException();
+        int ISoundPlayer.PlayControllableSFXSound(GameSoundID soundID, bool loop, float fadeIn, float fadeOut) => throw new NotSupportedException();
         int ISoundPlayer.PlayControllableSfxSoundAudioBundle(AudioBundle audioBundle, bool loop, float fadeIn, float fadeOut) => throw new NotSupportedException();
         void ISoundPlayer.StopSound(int audioID) => throw new NotSupportedException();
         void ISoundPlayer.StopSound(GameSoundID soundID) => throw new NotSupportedException();
