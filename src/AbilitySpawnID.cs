@@ -1,8 +1,8 @@
 namespace NORDEVEX
 {
     /// <summary>
-    /// These numbers are likely stored in assets, so keep each existing value and add new ones in
-    /// an unused gap.
+    /// These numbers are stored in assets, so keep each existing value and add new ones in an
+    /// unused gap.
     /// </summary>
     public enum AbilitySpawnID
     {

@@ -28,10 +28,6 @@ namespace NORDEVEX
 
         public ProjectileAbilitySpawnMode projectileSpawnMode;
         public float arc;
-        /// <summary>
-        /// This is an int2, so it holds two counts, probably a range for how many spawn across the
-        /// arc.
-        /// </summary>
         public int2 amountInArc;
 
         public float meleeAttackRange;

@@ -15,8 +15,7 @@ using VContainer;
 namespace NORDEVEX
 {
     /// <summary>
-    /// Contract for a component that owns a weapon and can switch it off; nothing here says whether
-    /// it can be switched back on.
+    /// Contract for a component that owns a weapon and can switch it off.
     /// </summary>
     public interface IWeaponPlayer
     {

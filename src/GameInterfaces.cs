@@ -727,7 +727,7 @@ namespace NORDEVEX {
 	
 	/// <summary>
 	/// Backed by short to keep ImpactPoint small inside native lists; numbers are grouped in tens
-	/// by family and are likely stored, so keep them.
+	/// by family and are stored, so keep them.
 	/// </summary>
 	public enum ImpactType : short
 	{
